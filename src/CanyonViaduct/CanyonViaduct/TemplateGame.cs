@@ -110,9 +110,8 @@ namespace CanyonViaduct
                                 threadFlag = true;
                                 loadingContentThread = new Thread(delegate()
                                 {
-                                    loadingContentThread.SetProcessorAffinity(5);
 
-                                    Exiting += delegate(object e, EventArgs ar)
+                                    Exiting += delegate(object e, ExitingEventArgs ar)
                                     {
                                         if (loadingContentThread != null)
                                         {
@@ -396,9 +395,8 @@ namespace CanyonViaduct
                             threadFlag = true;
                             loadingContentThread = new Thread(delegate()
                             {
-                                loadingContentThread.SetProcessorAffinity(5);
 
-                                Exiting += delegate(object e, EventArgs ar)
+                                Exiting += delegate(object e, ExitingEventArgs ar)
                                 {
                                     if (loadingContentThread != null)
                                     {

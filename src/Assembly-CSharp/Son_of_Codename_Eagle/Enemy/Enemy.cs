@@ -374,7 +374,7 @@ namespace CanyonViaduct
 				{
 					randomBaseSelect = 1;
 				}
-				randomBaseSelectExtra2 = 4;
+				randomBaseSelectExtra3 = 4;
 			}
 			else
 			{
@@ -1150,7 +1150,7 @@ namespace CanyonViaduct
 				lastSlabWithHealth = ReturnTheSlabWithHealth();
 				if (lastSlabWithHealth >= 0)
 				{
-					if (SceneEnv.lstslabs[lastSlabWithHealth].health > 50f)
+					if (SceneEnv.lstslabs[lastSlabWithHealth].SlabHealth > 50f)
 					{
 						isTargetOnSlabs = true;
 					}
