@@ -115,7 +115,11 @@ namespace YEngine
         public void AddMenuItem(string text, MenuScreen target, MenuState state, StateOfGame gameState) =>
             itemList.Add(new MenuItem(text, target, state));
 
-        public void WakeUp() => windowState = WindowState.Visible;
+        public void WakeUp()
+        {
+            windowState = WindowState.Visible;
+            selectedItem = 0;
+        }
 
         public void MoveSelection(int step)
         {

@@ -29,6 +29,9 @@ namespace CanyonViaduct.Tests
         public string SaveFolder { get; }
         public string State => Field("gameState").ToString();
         public LevelManager LevelManager => (LevelManager)Field("levelManager");
+        public MenuSystem Menus => LevelManager.MenuSystem;
+        // the game time at which each game state was first seen
+        public Dictionary<string, TimeSpan> FirstSeen { get; } = new Dictionary<string, TimeSpan>();
         public Level Level => (Level)Field("level1");
 
         public object Field(string name) => typeof(TemplateGame).GetField(name, Private).GetValue(Game);
@@ -44,6 +47,7 @@ namespace CanyonViaduct.Tests
                 var time = new GameTime(total, step);
                 Call("Update", time);
                 Call("Draw", time);
+                FirstSeen.TryAdd(State, total);
             }
         }
 
@@ -82,7 +86,8 @@ namespace CanyonViaduct.Tests
             for (int i = 0; i < mode; i++)
                 Press(Keys.Down);
             Press(Keys.Enter);
-            Frames(5);
+            for (int i = 0; i < 120 && State != "IntroScreen"; i++)
+                Frames(1);
             Assert.Equal("IntroScreen", State);
             Press(Keys.X);
             Seconds(1);

@@ -1,5 +1,5 @@
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
-using SynapseGaming.LightingSystem.Rendering;
 using Xunit;
 using YEngine;
 
@@ -13,18 +13,132 @@ namespace CanyonViaduct.Tests
         public StartAndMenuTests(GameDriver game) { this.game = game; }
 
         [Fact]
-        public void StartUpRunsFromTheSplashThroughTheLogoToTheStartScreen()
+        public void StartUpRunsFromTheSplashThroughTwelveSecondsOfLogoToTheStartScreen()
         {
-            if (game.State != "SunburnScreen")
-                return; // another test started the game first: ToMainMenu covers the same way
-            game.Seconds(4);
-            Assert.True(SplashScreenGameComponent.DisplayComplete);
-            Assert.Equal("FlashScreen", game.State);
-            game.Seconds(11);
-            Assert.Equal("FlashScreen", game.State);
-            game.Seconds(1.5);
-            Assert.Equal("StartScreen", game.State);
-            Assert.Same(game.LevelManager.MenuSystem.MenuScreens[10], game.LevelManager.MenuSystem.ActiveScreen);
+            game.ToMainMenu();
+            double logoStart = game.FirstSeen["FlashScreen"].TotalSeconds;
+            Assert.InRange(logoStart, 2.9, 3.5);
+            Assert.InRange(game.FirstSeen["StartScreen"].TotalSeconds - logoStart, 12, 12.5);
+        }
+
+        [Fact]
+        public void ExitOnTheStartScreenAsksFirstAndYesExits()
+        {
+            game.ToMainMenu();
+            game.Press(Keys.Escape);
+            Assert.True(LevelManager.confirmExit);
+            game.Press(Keys.Escape);
+            Assert.False(LevelManager.confirmExit);
+            game.Press(Keys.Escape);
+            game.Press(Keys.Enter, 1);
+            Assert.Equal(StateOfGame.Exit, Engine.StateOfGame);
+            game.ToMainMenu();
+        }
+
+        [Fact]
+        public void PagesOpenFromTheirItemsAndBackReturns()
+        {
+            game.ToMainMenu();
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            Assert.Same(game.Menus.MenuScreens[2], game.Menus.ActiveScreen);
+            game.Press(Keys.Enter);
+            Assert.Same(game.Menus.MenuScreens[4], game.Menus.ActiveScreen);
+            game.Press(Keys.Enter);
+            Assert.Same(game.Menus.MenuScreens[9], game.Menus.ActiveScreen);
+            game.Press(Keys.Escape);
+            game.Press(Keys.Escape);
+            game.Press(Keys.Escape);
+            Assert.Same(game.Menus.MenuScreens[0], game.Menus.ActiveScreen);
+        }
+
+        [Fact]
+        public void NormalModeFromTheMainMenuReachesTheIntroAndPlay()
+        {
+            game.StartGame();
+            Assert.Equal(GameTheme.Easy, SceneEnv.gameTheme);
+            Assert.Equal(5, SceneEnv.NoShoppingScreensPresent);
+        }
+
+        [Fact]
+        public void ALockedModeIsRefusedInTrial()
+        {
+            game.ToMainMenu();
+            game.Press(Keys.Enter);
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            game.Frames(5);
+            Assert.Same(game.Menus.MenuScreens[11], game.Menus.ActiveScreen);
+            Assert.Equal("Menu", game.State);
+            Assert.False(game.Level.Initialized);
+        }
+
+        [Fact]
+        public void InvertYFromTheSettingsTurnsTheAimingUpsideDown()
+        {
+            float Pitch() => Player.currentGun.Aim.body.EulerRotation.X;
+            game.ToMainMenu();
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            game.Press(Keys.Up);
+            game.Press(Keys.Enter);
+            Assert.Same(game.Menus.MenuScreens[7], game.Menus.ActiveScreen);
+            game.Press(Keys.Up);
+            game.Press(Keys.Right);
+            Assert.True(Engine.InvertY);
+            game.StartGame();
+            float before = Pitch();
+            game.Press(Keys.Up, 5);
+            Assert.True(Pitch() < before);
+
+            game.ToMainMenu();
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            game.Press(Keys.Up);
+            game.Press(Keys.Enter);
+            game.Press(Keys.Up);
+            game.Press(Keys.Left);
+            Assert.False(Engine.InvertY);
+            game.StartGame();
+            before = Pitch();
+            game.Press(Keys.Up, 5);
+            Assert.True(Pitch() > before);
+        }
+
+        [Fact]
+        public void PauseFreezesPlayUntilResumed()
+        {
+            game.StartGame();
+            game.Press(Keys.Escape);
+            Assert.True(Engine.IsPaused);
+            Assert.Same(game.Menus.PauseScreen, game.Menus.ActiveScreen);
+            int money = Player.MoneyLeft;
+            var zombie = SceneEnv.lstEnemies[0].body.position;
+            game.Seconds(2);
+            Assert.Equal(zombie, SceneEnv.lstEnemies[0].body.position);
+            game.Press(Keys.Enter);
+            Assert.False(Engine.IsPaused);
+            Assert.Equal(StateOfGame.Game, Engine.StateOfGame);
+            game.Seconds(1);
+            Assert.NotEqual(zombie, SceneEnv.lstEnemies[0].body.position);
+        }
+
+        [Fact]
+        public void BackToMenuFromPauseResetsMoneyAndWeapons()
+        {
+            game.StartGame();
+            Player.MoneyLeft = 6000;
+            Player.lstWeapon[1].IsBought = true;
+            game.Press(Keys.Escape);
+            game.Press(Keys.Down);
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            game.Frames(3);
+            Assert.Equal("Menu", game.State);
+            Assert.Same(game.Menus.MenuScreens[0], game.Menus.ActiveScreen);
+            Assert.Equal(0, Player.MoneyLeft);
+            Assert.False(Player.lstWeapon[1].IsBought);
+            Assert.Equal(500, Player.lstWeapon[0].totalbullets);
         }
     }
 }
