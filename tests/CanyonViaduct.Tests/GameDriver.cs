@@ -75,6 +75,8 @@ namespace CanyonViaduct.Tests
                 LevelManager.BacktoMenuResetConditions();
             }
             Frames(3);
+            if (Menus.ActiveScreen == Menus.StartScreen) // the trial starts anew on the start screen
+                Press(Keys.Enter);
             Assert.Equal("Menu", State);
         }
 

@@ -25,6 +25,7 @@ namespace CanyonViaduct.Tests
             Enemy zombie = SceneEnv.lstEnemies[0];
             zombie.body.position = position;
             zombie.target.targetPos = target;
+            zombie.isTargetOnSlabs = false;
             zombie.body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered;
             return zombie;
         }
