@@ -108,8 +108,8 @@ namespace YEngine
         public LMGameTheme GameThemeReturn { get; private set; }
 
         // The Xbox storage device is a folder of the user's data directory on this machine.
-        static string SaveFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-            "CanyonViaduct", "HighScores.txt");
+        static string SaveFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData,
+            Environment.SpecialFolderOption.Create), "CanyonViaduct", "HighScores.txt");
 
         public void AddMenuSystem(ref Texture2D background) => MenuSystem = new MenuSystem(background);
 
