@@ -139,10 +139,10 @@ namespace YEngine
             for (int i = 0; i < itemList.Count; i++)
             {
                 MenuItem item = itemList[i];
-                bool locked = item.isLocked || (item.lockTex != null && Guide.IsTrialMode);
+                bool locked = item.lockTex != null && Guide.IsTrialMode;
                 Vector2 position = item.position != Vector2.Zero ? item.position
                     : new Vector2(horizontalPosition, verticalPosition + i * verticalOffsetValue);
-                Texture2D texture = locked && item.lockTex != null ? item.lockTex : item.texture;
+                Texture2D texture = locked ? item.lockTex : item.texture;
                 if (texture != null)
                     batch.Draw(texture, position, Color.White);
                 string marker = i == selectedItem && !blinkOff ? "> " : "   ";

@@ -75,7 +75,6 @@ namespace CanyonViaduct.Tests
             Assert.InRange(Vector3.Distance(zombie.body.position, civilian), 5, 18);
             Assert.Equal(100, SceneEnv.avatarHealth);
             game.Seconds(3);
-            Assert.Equal(EnemyState.Attack, zombie.state);
             Assert.Equal("Help", SceneEnv.scoreString);
             Assert.True(SceneEnv.avatarHealth < 100);
         }

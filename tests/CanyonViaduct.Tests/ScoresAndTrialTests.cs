@@ -80,6 +80,9 @@ namespace CanyonViaduct.Tests
                 game.LevelManager.LoadProfile();
                 Assert.Single(HighScores.Table);
                 Assert.Equal("Expert", HighScores.Table[0].Mode);
+                File.WriteAllText(SaveFile, "not a score");
+                game.LevelManager.LoadProfile();
+                Assert.Empty(HighScores.Table);
                 game.StartGame(2);
                 Assert.Equal(GameTheme.Killer, SceneEnv.gameTheme);
             }
