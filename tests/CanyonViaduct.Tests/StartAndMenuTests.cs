@@ -22,7 +22,7 @@ namespace CanyonViaduct.Tests
         }
 
         [Fact]
-        public void ExitOnTheStartScreenAsksFirstAndYesExits()
+        public void ExitFromTheMenusAsksFirstAndYesExits()
         {
             game.ToMainMenu();
             game.Press(Keys.Escape);
@@ -77,13 +77,17 @@ namespace CanyonViaduct.Tests
         public void InvertYFromTheSettingsTurnsTheAimingUpsideDown()
         {
             float Pitch() => Player.currentGun.Aim.body.EulerRotation.X;
-            game.ToMainMenu();
-            game.Press(Keys.Down);
-            game.Press(Keys.Enter);
-            game.Press(Keys.Up);
-            game.Press(Keys.Enter);
-            Assert.Same(game.Menus.MenuScreens[7], game.Menus.ActiveScreen);
-            game.Press(Keys.Up);
+            void ToInvertY()
+            {
+                game.ToMainMenu();
+                game.Press(Keys.Down);
+                game.Press(Keys.Enter);
+                game.Press(Keys.Up);
+                game.Press(Keys.Enter);
+                Assert.Same(game.Menus.MenuScreens[7], game.Menus.ActiveScreen);
+                game.Press(Keys.Up);
+            }
+            ToInvertY();
             game.Press(Keys.Right);
             Assert.True(Engine.InvertY);
             game.StartGame();
@@ -91,12 +95,7 @@ namespace CanyonViaduct.Tests
             game.Press(Keys.Up, 5);
             Assert.True(Pitch() < before);
 
-            game.ToMainMenu();
-            game.Press(Keys.Down);
-            game.Press(Keys.Enter);
-            game.Press(Keys.Up);
-            game.Press(Keys.Enter);
-            game.Press(Keys.Up);
+            ToInvertY();
             game.Press(Keys.Left);
             Assert.False(Engine.InvertY);
             game.StartGame();
