@@ -15,12 +15,15 @@ namespace YEngine
     public class GameObject
     {
         Vector3? boundingBoxSize;
-        Vector3 minBoundary, maxBoundary;
+        readonly BoundingSphere modelBounds;
 
         public GameObject(ref Model model, Vector3 position, BoundingBoxTypes boundingBoxType)
         {
             Model = model;
             Position = position;
+            if (model != null)
+                foreach (ModelMesh mesh in model.Meshes)
+                    modelBounds = BoundingSphere.CreateMerged(modelBounds, mesh.BoundingSphere);
         }
 
         public Model Model { get; }
@@ -36,21 +39,13 @@ namespace YEngine
             {
                 if (boundingBoxSize.HasValue)
                     return new BoundingBox(Position - boundingBoxSize.Value / 2, Position + boundingBoxSize.Value / 2);
-                BoundingSphere bounds = new BoundingSphere(Vector3.Zero, 0);
-                if (Model != null)
-                    foreach (ModelMesh mesh in Model.Meshes)
-                        bounds = BoundingSphere.CreateMerged(bounds, mesh.BoundingSphere);
-                Vector3 radius = new Vector3(bounds.Radius);
-                return new BoundingBox(Position + (bounds.Center - radius) * Scale, Position + (bounds.Center + radius) * Scale);
+                Vector3 radius = new Vector3(modelBounds.Radius);
+                return new BoundingBox(Position + (modelBounds.Center - radius) * Scale, Position + (modelBounds.Center + radius) * Scale);
             }
         }
 
-        // the limits the object is meant to move within
-        public void SetBoundaryPoints(Vector3 min, Vector3 max)
-        {
-            minBoundary = min;
-            maxBoundary = max;
-        }
+        // The limits the object is meant to move within; not enforced, as the game places objects outside them.
+        public void SetBoundaryPoints(Vector3 min, Vector3 max) { }
     }
 
     // An animated (skinned) object, drawn through its SunBurn scene object.
@@ -68,15 +63,8 @@ namespace YEngine
         public Vector3 BoundingBoxSize { set => boundingBoxSize = value; }
         public BoundingBox BoundingBox => new BoundingBox(position - boundingBoxSize / 2, position + boundingBoxSize / 2);
 
-        public SceneObject AnimationSceneObject
-        {
-            get
-            {
-                sceneObject.World = Matrix.CreateRotationY(Rotation.Y) * Matrix.CreateRotationX(Rotation.X) *
-                    Matrix.CreateRotationZ(Rotation.Z) * Matrix.CreateScale(scale) * Matrix.CreateTranslation(position);
-                return sceneObject;
-            }
-        }
+        // its World is kept by the game (Enemy.UpDateWorld)
+        public SceneObject AnimationSceneObject => sceneObject;
 
         public void PlayAnimation(string clipName, TimeSpan blendTime = default(TimeSpan)) =>
             animationController.StartClip(new AnimationClip(clipName));
