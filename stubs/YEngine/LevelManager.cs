@@ -179,7 +179,9 @@ namespace YEngine
             if (Pressed(Keys.Up, Buttons.DPadUp))
                 screen.MoveSelection(-1);
             MenuItem item = screen.itemList.Count > 0 ? screen.itemList[screen.selectedItem] : null;
-            if (item?.ComboItem != null)
+            if (item?.ComboItem != null && item.isLocked && (Pressed(Keys.Right, Buttons.DPadRight) || Pressed(Keys.Left, Buttons.DPadLeft)))
+                MenuSystem.PlayEffect("beep_sound_1");
+            else if (item?.ComboItem != null)
             {
                 if (Pressed(Keys.Right, Buttons.DPadRight))
                     Change(item, 1);

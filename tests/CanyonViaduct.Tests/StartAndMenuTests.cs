@@ -1,5 +1,6 @@
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 using YEngine;
 
@@ -71,6 +72,18 @@ namespace CanyonViaduct.Tests
             Assert.Same(game.Menus.MenuScreens[11], game.Menus.ActiveScreen);
             Assert.Equal("Menu", game.State);
             Assert.False(game.Level.Initialized);
+
+            // the trial also locks the volumes of the settings screen
+            game.ToMainMenu();
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            game.Press(Keys.Up);
+            game.Press(Keys.Enter);
+            game.Press(Keys.Down);
+            float volume = MediaPlayer.Volume;
+            game.Press(Keys.Left);
+            Assert.Equal(1f, game.Menus.MenuScreens[7].itemList[1].ComboItem.Value);
+            Assert.Equal(volume, MediaPlayer.Volume);
         }
 
         [Fact]
