@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using SynapseGaming.LightingSystem.Core;
 using Xunit;
@@ -130,6 +131,37 @@ namespace CanyonViaduct.Tests
             game.Seconds(1.5);
             Assert.Equal("LevelEndScreen", game.State);
             Assert.Equal(500, Player.lstAvailableWeapons[0].totalbullets);
+        }
+
+        [Fact]
+        public void CiviliansAtTheFarRimEndTheGameAfterTheFinishSceneAndAStartsOver()
+        {
+            Guide.SimulateTrialMode = false;
+            try
+            {
+                game.Frames(2);
+                game.StartGame();
+                SceneEnv.currentLevel = 2;
+                Player.MoneyLeft = 5000;
+                Player.lstWeapon[(int)WeaponIndex.Bridge].noOfslabs = 1;
+                SceneEnv.lstslabs.Add(game.Game.CreateSlab(new Vector3(0, 1000, 1025)));
+                SceneEnv.Avatar.body.Position = SceneEnv.avatarFDVec;
+                SceneEnv.NoofEnemyshots = SceneEnv.enemiesTobeKilled;
+                game.Frames(250);
+                Assert.Equal("Run", game.State);
+                Assert.True(SceneEnv.IsLevel1FinishSceneToStart);
+                game.Frames(60);
+                Assert.Equal("EndScreen", game.State);
+                game.Press(Keys.A);
+                Assert.Equal(0, SceneEnv.currentLevel);
+                Assert.Equal(0, Player.MoneyLeft);
+                Assert.Equal(0, Player.lstWeapon[(int)WeaponIndex.Bridge].noOfslabs);
+                Assert.Empty(SceneEnv.lstslabs);
+            }
+            finally
+            {
+                Guide.SimulateTrialMode = true;
+            }
         }
     }
 }
