@@ -179,9 +179,7 @@ namespace YEngine
             if (Pressed(Keys.Up, Buttons.DPadUp))
                 screen.MoveSelection(-1);
             MenuItem item = screen.itemList.Count > 0 ? screen.itemList[screen.selectedItem] : null;
-            if (item?.ComboItem != null && item.isLocked && (Pressed(Keys.Right, Buttons.DPadRight) || Pressed(Keys.Left, Buttons.DPadLeft)))
-                MenuSystem.PlayEffect("beep_sound_1");
-            else if (item?.ComboItem != null)
+            if (item?.ComboItem != null)
             {
                 if (Pressed(Keys.Right, Buttons.DPadRight))
                     Change(item, 1);
@@ -259,8 +257,13 @@ namespace YEngine
         }
 
         // Left/Right on a setting: the ON/OFF items go round, the volumes move by a tenth.
-        static void Change(MenuItem item, int step)
+        void Change(MenuItem item, int step)
         {
+            if (item.isLocked)
+            {
+                MenuSystem.PlayEffect("beep_sound_1");
+                return;
+            }
             MenuComboItem combo = item.ComboItem;
             if (item.State == MenuState.MusicVolume || item.State == MenuState.EffectVolume)
                 combo.Value = MathHelper.Clamp(combo.Value + step * 0.1f, 0f, 1f);

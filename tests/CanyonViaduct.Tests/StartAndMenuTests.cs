@@ -61,6 +61,16 @@ namespace CanyonViaduct.Tests
             Assert.Equal(5, SceneEnv.NoShoppingScreensPresent);
         }
 
+        void ToSettings()
+        {
+            game.ToMainMenu();
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            game.Press(Keys.Up);
+            game.Press(Keys.Enter);
+            Assert.Same(game.Menus.MenuScreens[7], game.Menus.ActiveScreen);
+        }
+
         [Fact]
         public void ALockedModeIsRefusedInTrial()
         {
@@ -74,11 +84,7 @@ namespace CanyonViaduct.Tests
             Assert.False(game.Level.Initialized);
 
             // the trial also locks the volumes of the settings screen
-            game.ToMainMenu();
-            game.Press(Keys.Down);
-            game.Press(Keys.Enter);
-            game.Press(Keys.Up);
-            game.Press(Keys.Enter);
+            ToSettings();
             game.Press(Keys.Down);
             float volume = MediaPlayer.Volume;
             game.Press(Keys.Left);
@@ -92,12 +98,7 @@ namespace CanyonViaduct.Tests
             float Pitch() => Player.currentGun.Aim.body.EulerRotation.X;
             void ToInvertY()
             {
-                game.ToMainMenu();
-                game.Press(Keys.Down);
-                game.Press(Keys.Enter);
-                game.Press(Keys.Up);
-                game.Press(Keys.Enter);
-                Assert.Same(game.Menus.MenuScreens[7], game.Menus.ActiveScreen);
+                ToSettings();
                 game.Press(Keys.Up);
             }
             ToInvertY();
