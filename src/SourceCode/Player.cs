@@ -746,11 +746,11 @@ namespace CanyonViaduct
             {
                 if (Engine.KeyBoardDevice.IsKeyDown(Keys.Space) || Engine.GamePadDevice.IsButtonDown(Buttons.RightTrigger))
                 {
-                    currentGun.isfired = true;
+                    currentGun.isfired = false;
                     rotGun = true;
                     if (currentGun.totalbullets > 0)
                     {
-
+                        currentGun.isfired = true;
                     }
                 }
                 else

@@ -64,6 +64,14 @@ namespace CanyonViaduct.Tests
             Assert.DoesNotContain(SceneEnv.machineGun.lstbullet, bullet => bullet.isActive);
             Assert.Equal(0, SceneEnv.NoofEnemyshots);
             Assert.Equal(0, Player.MoneyLeft);
+
+            // An automatic gun held down stops firing when its count reaches zero.
+            Player.currentGun.isAutomatic = true;
+            Player.currentGun.totalbullets = 1;
+            try { game.Press(Keys.Space, 10); }
+            finally { Player.currentGun.isAutomatic = false; }
+            Assert.Equal(0, Player.currentGun.totalbullets);
+            Assert.Single(SceneEnv.machineGun.lstbullet, bullet => bullet.isActive);
         }
 
         [Fact]
