@@ -1,486 +1,496 @@
-using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Graphics.PackedVector;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Audio;
 using System;
-using YEngine;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using SynapseGaming.LightingSystem.Core;
+using SynapseGaming.LightingSystem.Editor;
+using SynapseGaming.LightingSystem.Effects;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Effects.Forward;
-using DPSF;
-using DPSF.ParticleSystems;
+using YEngine;
+using System.Collections.Generic;
+
 
 namespace CanyonViaduct
 {
-    public partial class TemplateGame : Microsoft.Xna.Framework.Game
+    /// <summary>
+    /// This is the main type for your game
+    /// </summary>
+    public partial class TemplateGame : Game
     {
+
+        const float worldScale = 0.1f;
+
+        const float moveScale = 100;
+
+        const string userPreferencesFile = "UserPreferences.xml";
+
+        // First, the shared Lighting Sysem objects:
+
+        LightingSystemManager lightingSystemManager;
+
+        SceneInterface sceneInterface;
+
         /// <summary>
-        /// Draws the current frame. When the loading screen is displayed, all
-        /// of the standard rendering regions are bypassed due to the lengthy
-        /// time required to draw the world. When the loading screen can be
-        /// hidden, normal game rendering resumes.
+        /// Optional Lighting Systems editing environment.
         /// </summary>
-        /// <param name="gameTime"></param>
-        protected override void Draw(GameTime gameTime)
+        LightingSystemEditor editor;
+
+        SceneState sceneState;
+
+        FrameBuffers frameBuffers;
+
+        SceneEnvironment environment;
+
+        LightingSystemPreferences preferences;
+
+        Scene lightRig;
+        SplashScreenGameComponent splashScreenGameComponent;
+
+
+
+        // States, samplers and other Graphics server specific 
+
+        BlendState blendSubtract;
+
+        SamplerState samplerState;
+
+        // general XNA objects
+        GraphicsDeviceManager graphics;
+        GraphicsDevice device;
+        Camera camera;
+        SpriteFont menuFont;
+        SpriteFont screenFont;
+        SpriteFont fpsFont;
+        SpriteFont hudFont;
+        SpriteFont howToPlayFont;
+        SpriteFont bigFont;
+        FontManager fntMgr;
+        KeyboardDevice keyboardDevice;
+        GamepadDevice gamePadDevice;
+
+        //Engine objects
+        LevelManager levelManager;
+        Level level1;
+        Thread loadingContentThread;
+        bool threadFlag = false;
+        string threadMessage = string.Empty;
+
+        //Gamepad Devices
+        GamepadDevice gamePadDevice1;
+        GamepadDevice gamePadDevice2;
+        GamepadDevice gamePadDevice3;
+        GamepadDevice gamePadDevice4;
+        Vector3 minPos = new Vector3(-10000, -10000, -10000);
+        Vector3 maxPos = new Vector3(10000, 10000, 10000);
+        Vector3 slabPosOffSet = new Vector3(0, 0, 50);
+
+        /// <summary>
+        /// The amount to vibrate the left motor from 0.0 to 1.0.
+        /// </summary>
+        float leftVibration = 0.0f;
+
+        /// <summary>
+        /// The amount to vibrate the right motor from 0.0 to 1.0.
+        /// </summary>
+        float rightVibration = 0.0f;
+
+        float RotationAngle;
+
+        CheckTime timerForAvatarAttackDisplay = new CheckTime();
+
+        private event EventHandler VibrationChanged;
+
+        Texture2D backGroundTexture;
+        Texture2D controlBackground;
+        Texture2D shopBackGround;
+        Texture2D Mainmenu;
+        Texture2D Optionsmenu;
+        Texture2D Settings;
+        Texture2D MainBack;
+        Texture2D howtoplay;
+        Texture2D rightArrowTex;
+        Texture2D leftArrowTex;
+        Texture2D transitionTexture;
+        Texture2D Levelendscreen;
+        Texture2D introScreenTex;
+        Texture2D scriptScreenTex1, scriptScreenTex2, scriptScreenTex3;
+        Vector2 loadingTextPos;
+        Texture2D loadingTex;
+
+        Texture2D buttonTexture_A;
+        Texture2D buttonTexture_B;
+        Texture2D buttonTexture_X;
+        Texture2D buttonTexture_Y;
+        Texture2D avatarTex;
+        Texture2D avatarAttackTex;
+        Texture2D skywalkTex;
+        Rectangle rectangle;
+
+        Sound gameAudio;
+
+        VideoPlayer videoPlayer;
+        Video myLogoVideo;
+        GamePlayState gameState;
+
+        string trailModeMsg;
+        string trailModeMsg1;
+
+        GamePadState gamePadState;
+        bool gameHasControl;
+        bool executeOnce;
+        bool trailOnce = false;
+
+        bool flashScreenDisplayed = false;
+        CheckTime checkFlashScreenTime = new CheckTime();
+        bool loaded = false;
+
+        bool pausedForGuide;
+        bool pausedForConnectionLost;
+
+        //GameplayScreenObjects
+        Avatar avatarObject;
+        SunburnObject ball;
+
+        bool Stoptimer = false;
+
+        bool isDrawTrasitionTexture = false;
+        bool highestReached = false;
+        bool isTransition = false;
+
+        float bgLayerDepth;
+        Color bgcolor;
+
+        SceneEnv scvenv;
+        Player player;
+        CheckTime chkLeveldone;
+        SkyBox skyBox;
+        FrameRateCounter fps;
+        int minHealthAvatarNumber = 0;
+        float tempHealth1;
+
+        int totalSlabsPresent = 0;
+
+        //Added For Laying Slabs
+        bool moveLeft = false;
+        bool moveRight = false;
+
+
+        int selectedIndex = 0;
+
+        TimeSpan Totaltime = new TimeSpan(0, 1, 0);
+
+        Rectangle rect;
+        Vector2 pos;
+        Vector2 pricePos;
+        Vector2 tabPos;
+        Vector2 armtab;
+
+        float aHealthIncr = 0;
+
+        bool aHealthCheck = false;
+        bool blinkEnabled = false;
+
+        Vector2 SlabNBombsPos = new Vector2();
+
+        Slab slab;
+        Pillar pillar;
+        Model slabmodel;
+        Model Glassmodel;
+        Model shiledModel;
+        Model pillarModel;
+        Model oldSlabModel;
+        Model towerModel;
+        Model bridgeTowerModel;
+        Model smallBridgeModel;
+        Model longBridgeModel;
+        Model shelterModel;
+
+        List<ShoppingScreenNode> lstShoppingScreens = new List<ShoppingScreenNode>();
+
+        Model[] oldGlassModels;
+
+        SmallBridge smallbridge;
+        SmallBridge longBridge;
+        Tower tower;
+        Tower bridgeTower;
+
+        public int glassModelSelect;
+
+        int offsetPosLeft = 0;
+        int offsetPosRight = 0;
+
+        float scale = 0.75f;
+
+        //SkyWalkObject
+
+        public Vector3 baseUpVector = new Vector3(150, 999, 1025);
+        public Vector3 baseDownVector = new Vector3(-150, 999, -425);
+
+        public Vector3 baseUpSide1Vector = new Vector3(200, 999, 725);
+        public Vector3 baseUpSide1IncrVec = new Vector3(50, 0, 0);
+
+        public Vector3 baseUpSide2Vector = new Vector3(200, 999, 425);
+        public Vector3 baseUpSide2IncrVec = new Vector3(50, 0, 0);
+        public Vector3 baseUpSide3Vector = new Vector3(100, 999, 425);
+        public Vector3 baseUpSide3IncrVec = new Vector3(50, 0, 0);
+
+        public Vector3 baseDownSide1Vector = new Vector3(-200, 999, -225);
+        public Vector3 baseDownSide1IncrVec = new Vector3(-50, 0, 0);
+        public Vector3 baseDownSide2Vector = new Vector3(-200, 999, 125);
+        public Vector3 baseDownSide2IncrVec = new Vector3(-50, 0, 0);
+        public Vector3 baseDownSide3Vector = new Vector3(-100, 999, 325);
+        public Vector3 baseDownSide3IncrVec = new Vector3(50, 0, 0);
+        Vector3 baseDownSide2ExtendVector = new Vector3(-350, 1000, 275);
+        Vector3 baseDownSide2ExtendVecIncr = new Vector3(0, 0, 150);
+        Vector3 downLongBridgeBaseVec = new Vector3(-350, 1000, 250);
+        Vector3 downLongBridgeOffset = new Vector3(0, 0, 150);
+
+        public Vector3 baseUpPillarVector = new Vector3(126, 999, 1025);
+        public Vector3 baseDownPillarVector = new Vector3(-126, 999, -425);
+
+        public Vector3 baseUpTowerVector = new Vector3(130, 1000, 900);
+        public Vector3 baseUpTowerOffset = new Vector3(0, 0, 100);
+        public Vector3 baseDownTowerVector = new Vector3(-130, 1000, 500);
+        public Vector3 baseDownTowerOffset = new Vector3(0, 0, -100);
+
+        public Vector3 baseUpSBVector = new Vector3(150, 1000, 350);
+        public Vector3 baseUpSBOffset = new Vector3(0, 0, 100);
+
+        public float LeftVibration
         {
-            if (!SplashScreenGameComponent.DisplayComplete)
+            get { return leftVibration; }
+            set
             {
-                base.Draw(gameTime);
-                return;
-            }
-            if (!IsActive)
-            {
-                Engine.GraphicsDevice.Clear(Color.DarkSlateGray);
-                base.Draw(gameTime);
-            }
-            {
-                if (level1[1].Visible && Engine.StateOfGame == StateOfGame.Game && gameState == GamePlayState.Run
-                    && levelManager.levelManagerState != LevelManagerState.StartScreen)
-                {
-                    // Prepares the scene state for the next frame of rendering
-                    // passing in the view, projection matrices, screen buffers, and scene environment
-                    // settings. The view and projection matrices are provided by the standard
-                    // CameraComponent in use. The buffer composition is optional.
-                    sceneState.BeginFrameRendering(camera.ViewMatrix, camera.ProjectionMatrix, gameTime, environment, frameBuffers,
-                                                 true);
+                // Store the new value
+                leftVibration = value;
 
-                    // BeginFrameRendering passes the current frames SceneState to the
-                    // render manager for this stage in processing.
-                    sceneInterface.BeginFrameRendering(sceneState);
-
-                    // Render the scene!
-                    sceneInterface.RenderManager.Render();
-                    skyBox.Draw();
-
-                    // Finalizes the rendering state and passes any
-                    // visibility information needed for off-scene rendering (i.e. shadow maps
-                    // or reflections in water)
-                    sceneInterface.EndFrameRendering();
-
-                    // Informs the SceneState that the frame render process has been completed.
-                    // This clears cached numbers and properly resets the rendering pipeline.
-                    sceneState.EndFrameRendering();
-
-                    //Draw the particlesystem - Ensure to call after sceneInterface.EndFrameRendering();
-                    SceneEnv.DrawParticleSystem();
-                }
-                Engine.SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-
-                if (gameState == GamePlayState.FlashScreen)
-                {
-                    if (videoPlayer.State == MediaState.Playing)
-                    {
-                        Engine.SpriteBatch.Draw(videoPlayer.GetTexture(), rectangle, Color.White);
-                    }
-                }
-
-                #region Thread Drawing - LoadingScreen
-                if (threadFlag)
-                {
-                    Engine.SpriteBatch.Draw(backGroundTexture, rectangle, Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, threadMessage, loadingTextPos, Color.White);
-                    Engine.SpriteBatch.Draw(loadingTex, new Vector2(725, 340), null, Color.WhiteSmoke, RotationAngle * 0.01f, new Vector2(128, 128), 0.3f, SpriteEffects.None, 0.0f);
-
-
-                    RotationAngle += 5.0f;
-                }
-                #endregion
-
-                #region In-Game Sprites
-
-                if (!threadFlag && ((gameState == GamePlayState.Menu || gameState == GamePlayState.Run)
-                    || gameState == GamePlayState.StartScreen)
-                    && levelManager.levelManagerState == LevelManagerState.StartScreen)
-                {
-                    levelManager.MenuSystem.Draw();
-                }
-
-                if (LevelManager.confirmExit)
-                {
-                    levelManager.Draw();
-                }
-
-                if (Guide.IsTrialMode)
-                {
-                    if (levelManager.MenuSystem.ActiveScreen == levelManager.MenuSystem.MenuScreens[Pages.Main] && gameState == GamePlayState.Menu
-                        && levelManager.MenuSystem.ActiveScreen.windowState == WindowState.Visible)
-                    {
-                        Engine.SpriteBatch.DrawString(menuFont, trailModeMsg,
-                            new Vector2(Engine.SafeArea.Left, Engine.SafeArea.Bottom - 25), Color.Yellow);
-                    }
-                }
-
-                #endregion
-
-                if (gameState == GamePlayState.LevelEndScreen)
-                {
-                    Engine.SpriteBatch.Draw(Levelendscreen, new Rectangle(0, 0,1280, 720), Color.White);
-                    Engine.SpriteBatch.DrawString(bigFont, SceneEnv.LevelEndFailMessage, new Vector2(300, 320), Color.White);
-
-                    rect.X = Engine.GraphicsDevice.Viewport.Width / 2;
-                    rect.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    rect.Width = 40;
-                    rect.Height = 40;
-                    Engine.SpriteBatch.Draw(buttonTexture_A, rect, Color.White);
-
-                    pos.X = Engine.GraphicsDevice.Viewport.Width / 2 + 55;
-                    pos.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    Engine.SpriteBatch.DrawString(menuFont, "CONTINUE", pos, Color.White);
-
-                    rect.X = Engine.GraphicsDevice.Viewport.Width / 2 + 275;
-                    rect.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    rect.Width = 40;
-                    rect.Height = 40;
-                    Engine.SpriteBatch.Draw(buttonTexture_X, rect, Color.White);
-
-                    pos.X = Engine.GraphicsDevice.Viewport.Width / 2 + 330;
-                    pos.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    Engine.SpriteBatch.DrawString(menuFont, "SHOP", pos, Color.White);
-                }
-
-                if (gameState == GamePlayState.StartTransition && isDrawTrasitionTexture)
-                {
-                    Engine.SpriteBatch.Draw(transitionTexture, Vector2.Zero, rectangle, bgcolor, 0, Vector2.Zero, 1, SpriteEffects.None, 1f);
-
-                    Engine.SpriteBatch.DrawString(menuFont, "", Vector2.Zero, Color.Black);
-                }
-
-                if (gameState == GamePlayState.Run && levelManager.levelManagerState != LevelManagerState.StartScreen)
-                {
-                    if (SceneEnv.level1FinishSceneStarted)
-                    {
-                        Engine.SpriteBatch.DrawString(bigFont, "Great! Amazing Job!", new Vector2(420, 200), Color.White);
-                    }
-                    Engine.SpriteBatch.DrawString(hudFont, "   $ " + Player.MoneyLeft,
-                        new Vector2(Engine.SafeArea.Right - 150, Engine.SafeArea.Bottom - 130), Color.White);
-
-                    Engine.SpriteBatch.DrawString(hudFont, "Level: " + (SceneEnv.currentLevel + 1).ToString(),
-                        new Vector2(Engine.SafeArea.Right - 150, Engine.SafeArea.Bottom - 80), Color.White);
-
-                    Engine.SpriteBatch.Draw(Player.lstAvailableWeapons[Player.selectedWeapon].ammunoTex, SceneEnv.gunAmmunitionTexRec, Color.White);
-                    Engine.SpriteBatch.DrawString(hudFont, " :" + Player.lstAvailableWeapons[Player.selectedWeapon].totalbullets.ToString(),
-                        new Vector2(260, 130), Color.White);
-
-                    Engine.SpriteBatch.Draw(SceneEnv.zombiesCountTex, SceneEnv.zombiesTexRect, Color.White);
-
-                    Engine.SpriteBatch.DrawString(hudFont, " :" + SceneEnv.NoofEnemyshots.ToString() + "/" + SceneEnv.enemiesTobeKilled.ToString(),
-                        new Vector2(300, 540), Color.White);
-
-                    if (SceneEnv.AllWeaponsAmmoDone)
-                    {
-                        Engine.SpriteBatch.DrawString(bigFont, "Ammo is Over", new Vector2(460, 320), Color.Red);
-                    }
-
-                    if (SceneEnv.showScore)
-                    {
-                        if (SceneEnv.showScoreUp == false)
-                        {
-                            SceneEnv.showScoreScale += 0.1f;
-                            if (SceneEnv.showScoreScale > 1.0f)
-                                SceneEnv.showScoreUp = true;
-                        }
-                        else
-                        {
-                            SceneEnv.showScoreScale -= 0.05f;
-                            if (SceneEnv.showScoreScale <= 0.5f)
-                            {
-                                SceneEnv.showScoreUp = false;
-                                SceneEnv.showScore = false;
-                            }
-                        }
-
-                        if (SceneEnv.scorePlusAdded)
-                        {
-                            Engine.SpriteBatch.DrawString(menuFont, "+" + SceneEnv.scoreString, SceneEnv.scorePosition, Color.White,
-                        0, Vector2.Zero, SceneEnv.showScoreScale, SpriteEffects.None, 1);
-                        }
-                        else
-                        {
-                            Engine.SpriteBatch.DrawString(menuFont, SceneEnv.scoreString, YEngineUtilities.Convert3DTo2D(SceneEnv.score3DPostion + new Vector3(0, 10, 0)),
-                                Color.White, 0, Vector2.Zero, SceneEnv.showScoreScale, SpriteEffects.None, 1);
-                        }
-                    }
-
-                    if (SceneEnv.gameTheme == GameTheme.Easy)
-                    {
-                        if (SceneEnv.IsAvatarUnderAttack)
-                        {
-                            if (aHealthCheck)
-                            {
-                                if (aHealthIncr % 10 == 0)
-                                    aHealthCheck = false;
-                            }
-                            else
-                                Engine.SpriteBatch.Draw(avatarAttackTex, SceneEnv.avaTexRec, Color.White);
-
-                            aHealthIncr++;
-
-                            if (aHealthIncr % 5 == 0)
-                                aHealthCheck = true;
-
-
-                            if (aHealthIncr > moveScale)
-                                SceneEnv.IsAvatarUnderAttack = false;
-                        }
-                        else
-                        {
-                            Engine.SpriteBatch.Draw(avatarTex, SceneEnv.avaTexRec, Color.White);
-                            aHealthIncr = 0;
-                        }
-
-                        SceneEnv.DrawHealth();
-                    }
-                    else if (SceneEnv.gameTheme == GameTheme.Expert)
-                    {
-                        if (SceneEnv.IsAvatarUnderAttack || SceneEnv.IsAvatarOneUnderAttack)
-                        {
-                            if (aHealthCheck)
-                            {
-                                if (aHealthIncr % 10 == 0)
-                                    aHealthCheck = false;
-                            }
-                            else
-                                Engine.SpriteBatch.Draw(avatarAttackTex, SceneEnv.avaTexRec, Color.White);
-
-                            aHealthIncr++;
-
-                            if (aHealthIncr % 5 == 0)
-                                aHealthCheck = true;
-
-
-                            if (aHealthIncr > moveScale)
-                            {
-                                SceneEnv.IsAvatarUnderAttack = false;
-                                SceneEnv.IsAvatarOneUnderAttack = false;
-                                SceneEnv.IsAvatarTwoUnderAttack = false;
-                            }
-                        }
-                        else
-                        {
-                            Engine.SpriteBatch.Draw(avatarTex, SceneEnv.avaTexRec, Color.White);
-                            aHealthIncr = 0;
-                        }
-
-                        SceneEnv.DrawHealth();
-                        SceneEnv.DrawHealthOne();
-                    }
-                    else if (SceneEnv.gameTheme == GameTheme.Killer)
-                    {
-                        if (SceneEnv.IsAvatarUnderAttack || SceneEnv.IsAvatarOneUnderAttack || SceneEnv.IsAvatarTwoUnderAttack)
-                        {
-                            if (aHealthCheck)
-                            {
-                                if (aHealthIncr % 10 == 0)
-                                    aHealthCheck = false;
-                            }
-                            else
-                                Engine.SpriteBatch.Draw(avatarAttackTex, SceneEnv.avaTexRec, Color.White);
-
-                            aHealthIncr++;
-
-                            if (aHealthIncr % 5 == 0)
-                                aHealthCheck = true;
-
-
-                            if (aHealthIncr > moveScale)
-                            {
-                                SceneEnv.IsAvatarUnderAttack = false;
-                                SceneEnv.IsAvatarOneUnderAttack = false;
-                                SceneEnv.IsAvatarTwoUnderAttack = false;
-                            }
-                        }
-                        else
-                        {
-                            Engine.SpriteBatch.Draw(avatarTex, SceneEnv.avaTexRec, Color.White);
-                            aHealthIncr = 0;
-                        }
-
-                        SceneEnv.DrawHealth();
-                        SceneEnv.DrawHealthOne();
-                        SceneEnv.DrawHealthTwo();
-                    }
-
-                    if (SceneEnv.lstslabs.Count > 0)
-                    {
-                        Engine.SpriteBatch.Draw(skywalkTex, SceneEnv.skywalkTexRec, Color.White);
-                        SceneEnv.DrawSkyWalkHealth();
-                    }
-                }
-
-                if (gameState == GamePlayState.LevelRestart)
-                {
-                    Engine.SpriteBatch.Draw(introScreenTex, new Rectangle(0, 0, 1280, 720), Color.White);
-                    Engine.SpriteBatch.DrawString(bigFont, "Try Again?", new Vector2(460, 320), Color.Red);
-                    rect.X = Engine.GraphicsDevice.Viewport.Width / 2;
-                    rect.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    rect.Width = 40;
-                    rect.Height = 40;
-                    Engine.SpriteBatch.Draw(buttonTexture_A, rect, Color.White);
-
-                    pos.X = Engine.GraphicsDevice.Viewport.Width / 2 + 55;
-                    pos.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    Engine.SpriteBatch.DrawString(menuFont, "CONTINUE", pos, Color.White);
-                }
-
-                if (gameState == GamePlayState.IntroScreen)
-                {
-                    Engine.SpriteBatch.Draw(introScreenTex, new Rectangle(0, 0, 1280, 720), Color.White);
-                    rect.X = Engine.GraphicsDevice.Viewport.Width / 2;
-                    rect.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    rect.Width = 40;
-                    rect.Height = 40;
-                    Engine.SpriteBatch.Draw(buttonTexture_A, rect, Color.White);
-
-                    pos.X = Engine.GraphicsDevice.Viewport.Width / 2 + 55;
-                    pos.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    Engine.SpriteBatch.DrawString(menuFont, "CONTINUE", pos, Color.White);
-
-                    Engine.SpriteBatch.DrawString(menuFont, "For centuries many tried to build bridges",
-                                new Vector2(340, 200),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "across this canyon. Their attempts were",
-                                new Vector2(340, 240),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "unsuccessful due to the rising zombies and",
-                                new Vector2(340, 280),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "were forced to abandon the projects. You",
-                                new Vector2(340, 320),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "play as the Chief of this doomed project,",
-                                new Vector2(340, 360),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "whose job is to kill zombies, earn bounty",
-                                new Vector2(340, 400),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "and construct the Viaduct to take civilians",
-                                new Vector2(340, 440),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "to other rim. Can you finish this long",
-                                new Vector2(340, 480),
-                                Color.White);
-                    Engine.SpriteBatch.DrawString(menuFont, "ominous project?",
-                                new Vector2(340, 520),
-                                Color.White);
-                }
-
-                if (gameState == GamePlayState.ScriptScreen)
-                {
-                    if (SceneEnv.gameTheme == GameTheme.Easy)
-                    {
-                        Engine.SpriteBatch.Draw(scriptScreenTex1, new Rectangle(0, 0, 1280, 720), Color.White);
-                    }
-                    else if (SceneEnv.gameTheme == GameTheme.Expert)
-                    {
-                        Engine.SpriteBatch.Draw(scriptScreenTex2, new Rectangle(0, 0, 1280, 720), Color.White);
-                    }
-                    else if (SceneEnv.gameTheme == GameTheme.Killer)
-                    {
-                        Engine.SpriteBatch.Draw(scriptScreenTex3, new Rectangle(0, 0, 1280, 720), Color.White);
-                    }
-                    rect.X = Engine.GraphicsDevice.Viewport.Width - 300;
-                    rect.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    rect.Width = 40;
-                    rect.Height = 40;
-                    Engine.SpriteBatch.Draw(buttonTexture_A, rect, Color.White);
-
-                    pos.X = Engine.GraphicsDevice.Viewport.Width - 240;
-                    pos.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    Engine.SpriteBatch.DrawString(menuFont, "Continue", pos, Color.White);
-                }
-
-                DrawShoppingScreens();
-
-                if (gameState == GamePlayState.EndScreen)
-                {
-                    Engine.SpriteBatch.Draw(backGroundTexture, new Rectangle(0, 0, 1280, 720), Color.White);
-                    Engine.SpriteBatch.DrawString(bigFont, "CONGRATUATIONS!!!", new Vector2(340, 200), Color.White);
-
-                    rect.X = Engine.GraphicsDevice.Viewport.Width / 2;
-                    rect.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    rect.Width = 40;
-                    rect.Height = 40;
-                    Engine.SpriteBatch.Draw(buttonTexture_A, rect, Color.White);
-
-                    pos.X = Engine.GraphicsDevice.Viewport.Width / 2 + 55;
-                    pos.Y = Engine.GraphicsDevice.Viewport.Height - 125;
-                    Engine.SpriteBatch.DrawString(menuFont, "CONTINUE", pos, Color.White);
-                }
-
-                fps.Draw();
+                if (VibrationChanged != null)
+                    Game2_VibrationChanged(null, EventArgs.Empty);
             }
 
-            Engine.SpriteBatch.End();// End                       
-
-            blendSubtract.ColorSourceBlend = Blend.One;
-            blendSubtract.ColorDestinationBlend = Blend.Zero;
-            blendSubtract.ColorBlendFunction = BlendFunction.Subtract;
-
-            blendSubtract.AlphaSourceBlend = Blend.One;
-            blendSubtract.AlphaDestinationBlend = Blend.Zero;
-            blendSubtract.AlphaBlendFunction = BlendFunction.Subtract;
-
-            Engine.GraphicsDevice.BlendState = BlendState.Opaque;
-            Engine.GraphicsDevice.BlendFactor = blendSubtract.BlendFactor;
-
-            Engine.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-            Engine.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
-            Engine.GraphicsDevice.SamplerStates[0] = SamplerState.LinearWrap;
-            Engine.GraphicsDevice.SamplerStates[1] = SamplerState.LinearWrap;
-
-            base.Draw(gameTime);
         }
 
-        public void Draw3DModel_Transparent(SceneObject sceneObject, LightingEffect effect, Matrix view, Matrix proj)
+        public float RightVibration
         {
-            try
+            get { return rightVibration; }
+            set
             {
-                if ((sceneObject != null) && (effect != null))
-                {
-                    effect.Projection = proj;
-                    effect.View = view;
+                // Store the new value
+                rightVibration = value;
 
-                    effect.GraphicsDevice.DepthStencilState = DepthStencilState.None;
-                    effect.GraphicsDevice.BlendState = BlendState.AlphaBlend;
-
-                    RenderMeshes(sceneObject.RenderableMeshes, sceneObject.World, effect);
-
-                    effect.GraphicsDevice.BlendState = BlendState.Opaque;
-                    effect.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-                }
-            }
-            catch (Exception)
-            {
+                if (VibrationChanged != null)
+                    Game2_VibrationChanged(null, EventArgs.Empty);
             }
         }
 
-        public void RenderMeshes(RenderableMeshCollection meshes, Matrix world, LightingEffect effect)
+        public TemplateGame()
         {
-            try
+            graphics = new GraphicsDeviceManager(this);
+            Content.RootDirectory = "Content";
+
+            //add/configure the XNA gamer services.
+            Components.Add(new GamerServicesComponent(this));
+
+            // Splash screen rendering.
+
+            splashScreenGameComponent = new SplashScreenGameComponent(this, graphics);
+            Components.Add(splashScreenGameComponent);
+
+
+            // add/configure core lighting controllers.
+            lightingSystemManager = new LightingSystemManager(Services, Content);
+
+            sceneState = new SceneState();
+
+            blendSubtract = new BlendState();
+            samplerState = new SamplerState();
+
+            sceneInterface = new SceneInterface(graphics);
+            sceneInterface.CreateDefaultManagers(false);
+
+            frameBuffers = new FrameBuffers(graphics, DetailPreference.High, DetailPreference.Medium);
+            sceneInterface.ResourceManager.AssignOwnership(frameBuffers);
+
+            // Enable the console output.
+            sceneInterface.ShowConsole = true;
+        }
+
+        /// <summary>
+        /// Allows the game to perform any initialization it needs to before starting to run.
+        /// This is where it can query for any required services and load any non-graphic
+        /// related content.  Calling base.Initialize will enumerate through any components
+        /// and initialize them as well.
+        /// </summary>
+        protected override void Initialize()
+        {
+            base.Initialize();
+        }
+
+        /// <summary>
+        /// LoadContent will be called once per game and is the place to load
+        /// all of your content.
+        /// </summary>
+        protected override void LoadContent()
+        {
+            // Load engine components and modular content
+            LoadEngine();
+            LoadLevelManager();
+
+            LoadMenu();
+            player = new Player();
+            scvenv = new SceneEnv(level1[1]);
+            LoadAssets();
+
+            CreateUpSlabs();
+            CreateDownSlabs();
+            CreateUpSlideSlabs1();
+            CreateUpSlideSlabs2();
+            CreateUpSlideSlabs3();
+            CreateUpSlideSlabsExt();
+
+            CreateDownSlideSlabs1();
+            CreateDownSlideSlabs2();
+            CreateDownSlideSlabs3();
+            CreateDownSlideSlabs2Extension();
+
+            CreateUpPillars();
+            CreateDownPillars();
+
+            CreateUpTowers();
+            CreateDownTowers();
+
+            CreateAllBridgeTowers();
+
+            CreateUpSmallBridges();
+            CreateDownLongBridges();
+
+            SceneEnv.avatarCivilState = new CivilianState();
+            SceneEnv.avatarCivilState.civilDir = CivilianDir.Center;
+
+            SceneEnv.avatarOneCivilState = new CivilianState();
+            SceneEnv.avatarOneCivilState.civilDir = CivilianDir.Center;
+
+            SceneEnv.avatarTwoCivilState = new CivilianState();
+            SceneEnv.avatarTwoCivilState.civilDir = CivilianDir.Center;
+
+            Engine.camera = camera;
+            SceneEnv.camera = Engine.Services.GetService<Camera>();
+
+            player.camOffset = new Vector3(0, 1, 1.25f);
+            player.camLookOffset = new Vector3(0, -1, -25);
+
+
+            LoadHowToPlayXML();
+
+            //for the sunburn loading screen
+            loadingTextPos = new Vector2(Engine.GraphicsDevice.Viewport.Width / 3, Engine.GraphicsDevice.Viewport.Width / 4);
+            loadingTex = Engine.Content.Load<Texture2D>("Content/loading8");
+            rectangle = new Rectangle(0, 0, Engine.GraphicsDevice.Viewport.Width, Engine.GraphicsDevice.Viewport.Height);
+
+            transitionTexture = Engine.Content.Load<Texture2D>("Content/Textures/transition1");
+
+            buttonTexture_A = Engine.Content.Load<Texture2D>("Content/Buttons/A");
+            buttonTexture_B = Engine.Content.Load<Texture2D>("Content/Buttons/B");
+            buttonTexture_X = Engine.Content.Load<Texture2D>("Content/Buttons/X");
+            buttonTexture_Y = Engine.Content.Load<Texture2D>("Content/Buttons/Y");
+
+            VibrationChanged += new EventHandler(Game2_VibrationChanged);
+            videoPlayer = new VideoPlayer();
+            myLogoVideo = Engine.Content.Load<Video>("Content/LogoVideo/Comp 2");
+
+            //loading game sounds
+
+            gameAudio = new Sound("gamAudio");
+            gameAudio.Name = "Game_Audio";
+            gameAudio.BackGroundSound = "Audio/BackgroundMusic/Nerves";
+            gameAudio.PlayBackgroundInLoop = true;
+            gameAudio.PlaySimultaniously = true;
+            gameAudio.IsDisposable = false;
+            Engine.GameSound = gameAudio;
+            gameAudio.Apply3DSound = true;
+
+
+            lightRig = Engine.Content.Load<Scene>("Content/lightRig");
+            environment = base.Content.Load<SceneEnvironment>("Environment/Environment");
+
+            sceneInterface.LightManager.Submit(lightRig);
+
+            gameState = GamePlayState.SunburnScreen;
+            chkLeveldone = new CheckTime();
+            fps = new FrameRateCounter();
+            fps.IsDisposable = false;
+        }
+
+
+        private void LoadTestConditions()
+        {
+            Player.lstWeapon[1].GunPrice = 10;
+            Player.lstWeapon[2].GunPrice = 10;
+            Player.lstWeapon[1].AmmunoPrice = 10;
+            Player.lstWeapon[3].GunPrice = 10;
+            Player.lstWeapon[4].GunPrice = 10;
+            Player.lstWeapon[5].GunPrice = 10;
+            Player.lstWeapon[6].GunPrice = 10;
+        }
+
+
+
+        /// <summary>
+        /// UnloadContent will be called once per game and is the place to unload
+        /// all content.
+        /// </summary>
+        protected override void UnloadContent()
+        {
+            sceneInterface.Unload();
+            lightingSystemManager.Unload();
+
+
+            if (!Guide.IsTrialMode)
             {
-                // Get total number of rendering passes for this effect
-                int techniqueCount = effect.CurrentTechnique.Passes.Count;
+                levelManager.SaveHighScores();
+            }
 
-                for (int m = 0; m < meshes.Count; m++)
+            environment = null;
+        }
+
+
+        private void CheckLevelOrGameOverOrnot()
+        {
+            if (SceneEnv.AllAvatarsReachedFD)
+            {
+                if (SceneEnv.NoofEnemyshots >= SceneEnv.enemiesTobeKilled &&
+                    SceneEnv.IsLevelBridgeCollapseHappened)
                 {
-                    effect.GraphicsDevice.Indices = meshes[m].IndexBuffer;
-                    effect.GraphicsDevice.SetVertexBuffer(meshes[m].VertexBuffer);
+                    SceneEnv.IsLevel1FinishSceneToStart = true;
 
-                    for (int t = 0; t < techniqueCount; t++)
+                    if (SceneEnv.IsLevel1FinishSceneDone)
                     {
-                        EffectPass pass = effect.CurrentTechnique.Passes[t];
-                        pass.Apply();
-                        effect.GraphicsDevice.DrawIndexedPrimitives(PrimitiveType.TriangleList, meshes[m].VertexBase, 0, meshes[m].VertexCount, meshes[m].ElementStart, meshes[m].PrimitiveCount);
+                        gameState = GamePlayState.EndScreen;
                     }
                 }
             }
-            catch (Exception)
+            else
             {
+                if (SceneEnv.NoofEnemyshots >= SceneEnv.enemiesTobeKilled && SceneEnv.IsLevelBridgeCollapseHappened)
+                {
+                    SceneEnv.LevelEndFailMessage = "Ready for More Action?";
+                    gameState = GamePlayState.LevelEndTransition;
+
+                    UpdateScoreData(SceneEnv.currentLevel + 1, SceneEnv.NoofEnemyshots);
+                    SceneEnv.currentLevel++;
+
+                    if (SceneEnv.avatarHealth > 0 && Vector3.Distance(SceneEnv.Avatar.body.Position, new Vector3(0, 1000, -425)) <= 0.5f)
+                    {
+                        gameState = GamePlayState.EndScreen;
+                    }
+                }
             }
-        }       
-                   
+
+        }
     }
 }
