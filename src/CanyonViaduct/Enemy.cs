@@ -2033,7 +2033,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -2161,7 +2161,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -2317,7 +2317,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -2469,7 +2469,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -2634,7 +2634,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -2774,7 +2774,7 @@ namespace CanyonViaduct
 					CalculateDefaultHalfFullTargetsForDown();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -2906,7 +2906,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -3037,7 +3037,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -3202,7 +3202,7 @@ namespace CanyonViaduct
 					DecideWhetherToAttackAvatarOne();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					state = EnemyState.Walk;
 				}
 				break;
@@ -3270,7 +3270,7 @@ namespace CanyonViaduct
 					CalculateDefaultHalfFullTargetsForDown();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					if (baseState == EnemyBaseLocation.UpTower || baseState == EnemyBaseLocation.DownTower)
 					{
 						state = EnemyState.Hide;
@@ -3356,7 +3356,7 @@ namespace CanyonViaduct
 					CalculateDefaultHalfFullTargetsForDown();
 					ChooseRightTargetPositions();
 					FindNewTarget();
-					body.AnimationSceneObject.Visibility = ObjectVisibility.Rendered | ObjectVisibility.Shadowed | ObjectVisibility.Lit;
+					body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 					if (baseState == EnemyBaseLocation.UpTower || baseState == EnemyBaseLocation.DownTower)
 					{
 						state = EnemyState.Hide;

@@ -229,7 +229,7 @@ namespace CanyonViaduct
                             {
                                 if (currentGun.isfired)
                                 {
-                                    currentGun.lstbullet[i].sceneObject.Visibility = ObjectVisibility.Full;
+                                    currentGun.lstbullet[i].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                                 }
                                 currentGun.lstbullet[i].body.EulerRotation = currentGun.Aim.body.EulerRotation;
                                 currentGun.lstbullet[i].bulletRay.Direction = Vector3.Normalize(Engine.camera.LookAt - currentGun.Aim.body.Position);
@@ -395,7 +395,7 @@ namespace CanyonViaduct
                                             {
                                                 if (SceneEnv.holeLauncher.lstBrokenSlab[k].sceneObject.Visibility == ObjectVisibility.None)
                                                 {
-                                                    SceneEnv.holeLauncher.lstBrokenSlab[k].sceneObject.Visibility = ObjectVisibility.Full;
+                                                    SceneEnv.holeLauncher.lstBrokenSlab[k].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                                                     SceneEnv.holeLauncher.lstBrokenSlab[k].body.Position = SceneEnv.Aim.body.Position + SceneEnv.holeLauncher.lstbullet[i].bulletRay.Direction * loc;
 
                                                     SceneEnv.holeLauncher.lstBrokenSlab[k].UpdateWorld();
@@ -526,8 +526,8 @@ namespace CanyonViaduct
                         SceneEnv.machineGun.Aim.sceneObject.Visibility = ObjectVisibility.None;
                         SceneEnv.missileLancher.sceneObject.Visibility = ObjectVisibility.None;
                         SceneEnv.missileLancher.Aim.sceneObject.Visibility = ObjectVisibility.None;
-                        currentGun.sceneObject.Visibility = ObjectVisibility.World;
-                        currentGun.Aim.sceneObject.Visibility = ObjectVisibility.Full;
+                        currentGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
+                        currentGun.Aim.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                     }
                 }
             }
@@ -577,8 +577,8 @@ namespace CanyonViaduct
                         SceneEnv.machineGun.Aim.sceneObject.Visibility = ObjectVisibility.None;
                         SceneEnv.missileLancher.sceneObject.Visibility = ObjectVisibility.None;
                         SceneEnv.missileLancher.Aim.sceneObject.Visibility = ObjectVisibility.None;
-                        currentGun.sceneObject.Visibility = ObjectVisibility.World;
-                        currentGun.Aim.sceneObject.Visibility = ObjectVisibility.Full;
+                        currentGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
+                        currentGun.Aim.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                     }
                 }
             }
@@ -635,8 +635,8 @@ namespace CanyonViaduct
                         SceneEnv.missileLancher.isZoomed = false;
 
                         {
-                            currentGun.sceneObject.Visibility = ObjectVisibility.Full;
-                            currentGun.Aim.sceneObject.Visibility = ObjectVisibility.Full;
+                            currentGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
+                            currentGun.Aim.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                         }
                     }
                 }
@@ -647,7 +647,7 @@ namespace CanyonViaduct
                 SceneEnv.missileLancher.sceneObject.Visibility = ObjectVisibility.None;
                 SceneEnv.holeLauncher.sceneObject.Visibility = ObjectVisibility.None;
                 SceneEnv.turrentGun.sceneObject.Visibility = ObjectVisibility.None;
-                currentGun.sceneObject.Visibility = ObjectVisibility.World;
+                currentGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             }
 
             else
@@ -656,8 +656,8 @@ namespace CanyonViaduct
                 SceneEnv.missileLancher.sceneObject.Visibility = ObjectVisibility.None;
                 SceneEnv.holeLauncher.sceneObject.Visibility = ObjectVisibility.None;
                 SceneEnv.turrentGun.sceneObject.Visibility = ObjectVisibility.None;
-                currentGun.sceneObject.Visibility = ObjectVisibility.World;
-                currentGun.Aim.sceneObject.Visibility = ObjectVisibility.Full;
+                currentGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
+                currentGun.Aim.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             }
             if (Engine.GamePadDevice.LeftStickPosition.X != 0 || Engine.GamePadDevice.LeftStickPosition.Y != 0)
             {
@@ -793,7 +793,7 @@ namespace CanyonViaduct
             SceneEnv.machineGun.isZoomed = false;
             SceneEnv.missileLancher.isZoomed = false;
             SceneEnv.holeLauncher.isZoomed = false;
-            currentGun.sceneObject.Visibility = ObjectVisibility.Full;
+            currentGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
         }
         #endregion
 

@@ -1263,7 +1263,7 @@ namespace CanyonViaduct
                                     1000, bullet.body.Position.Z);
                                 
                                 lstShields[s].UpdateWorld();
-                                lstShields[s].sceneObject.Visibility = ObjectVisibility.Default;
+                                lstShields[s].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                                 break;
                             }
                         }

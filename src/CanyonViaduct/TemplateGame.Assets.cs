@@ -62,7 +62,7 @@ namespace CanyonViaduct
             SceneEnv.terrain.body.BoundingBoxSize = new Vector3(5000f, 2000f, 4400f);
             SceneEnv.terrain.body.IsDisposable = false;
             LoadEffect(SceneEnv.terrain.body.Model, ref SceneEnv.terrain.World, ref SceneEnv.terrain.sceneObject);
-            SceneEnv.terrain.sceneObject.Visibility = ObjectVisibility.RenderedAndCastsShadows;
+            SceneEnv.terrain.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             #endregion
 
 
@@ -127,7 +127,7 @@ namespace CanyonViaduct
             SceneEnv.Aim.inverseWorld = true;
             SceneEnv.Aim.World = Matrix.CreateRotationY(SceneEnv.Aim.body.EulerRotation.Y) * Matrix.CreateRotationX(SceneEnv.Aim.body.EulerRotation.X) * Matrix.CreateRotationZ(SceneEnv.Aim.body.EulerRotation.Z) * Matrix.CreateScale(SceneEnv.Aim.body.Scale) * Matrix.CreateTranslation(SceneEnv.Aim.body.Position);
             LoadEffect(SceneEnv.Aim.body.Model, ref SceneEnv.Aim.World, ref SceneEnv.Aim.sceneObject);
-            SceneEnv.Aim.sceneObject.Visibility = ObjectVisibility.RenderedAndCastsShadows;
+            SceneEnv.Aim.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             #endregion
 
 
@@ -148,7 +148,7 @@ namespace CanyonViaduct
             SceneEnv.Aim1.inverseWorld = true;
             SceneEnv.Aim1.World = Matrix.CreateRotationY(SceneEnv.Aim1.body.EulerRotation.Y) * Matrix.CreateRotationX(SceneEnv.Aim1.body.EulerRotation.X) * Matrix.CreateRotationZ(SceneEnv.Aim1.body.EulerRotation.Z) * Matrix.CreateScale(SceneEnv.Aim1.body.Scale) * Matrix.CreateTranslation(SceneEnv.Aim1.body.Position);
             LoadEffect(SceneEnv.Aim1.body.Model, ref SceneEnv.Aim1.World, ref SceneEnv.Aim1.sceneObject);
-            SceneEnv.Aim1.sceneObject.Visibility = ObjectVisibility.RenderedAndCastsShadows;
+            SceneEnv.Aim1.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             #endregion
 
 
@@ -164,7 +164,7 @@ namespace CanyonViaduct
             SceneEnv.shelter1.body.BoundingBoxSize = new Vector3(50,0, 50);
             SceneEnv.shelter1.World = Matrix.CreateRotationY(SceneEnv.shelter1.body.EulerRotation.Y) * Matrix.CreateRotationX(SceneEnv.shelter1.body.EulerRotation.X) * Matrix.CreateRotationZ(SceneEnv.shelter1.body.EulerRotation.Z) * Matrix.CreateScale(SceneEnv.shelter1.body.Scale) * Matrix.CreateTranslation(SceneEnv.shelter1.body.Position);
             LoadEffect(SceneEnv.shelter1.body.Model, ref SceneEnv.shelter1.World, ref SceneEnv.shelter1.sceneObject);
-            SceneEnv.shelter1.sceneObject.Visibility = ObjectVisibility.RenderedAndCastsShadows;
+            SceneEnv.shelter1.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 
 
 
@@ -178,7 +178,7 @@ namespace CanyonViaduct
             SceneEnv.shelter2.body.BoundingBoxSize = new Vector3(50,0, 50);
             SceneEnv.shelter2.World = Matrix.CreateRotationY(SceneEnv.shelter2.body.EulerRotation.Y) * Matrix.CreateRotationX(SceneEnv.shelter2.body.EulerRotation.X) * Matrix.CreateRotationZ(SceneEnv.shelter2.body.EulerRotation.Z) * Matrix.CreateScale(SceneEnv.shelter2.body.Scale) * Matrix.CreateTranslation(SceneEnv.shelter2.body.Position);
             LoadEffect(SceneEnv.shelter2.body.Model, ref SceneEnv.shelter2.World, ref SceneEnv.shelter2.sceneObject);
-            SceneEnv.shelter2.sceneObject.Visibility = ObjectVisibility.RenderedAndCastsShadows;
+            SceneEnv.shelter2.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 
 
 
@@ -193,7 +193,7 @@ namespace CanyonViaduct
             SceneEnv.shelter3.body.BoundingBoxSize = new Vector3(50,0, 50);
             SceneEnv.shelter3.World = Matrix.CreateRotationY(SceneEnv.shelter3.body.EulerRotation.Y) * Matrix.CreateRotationX(SceneEnv.shelter3.body.EulerRotation.X) * Matrix.CreateRotationZ(SceneEnv.shelter3.body.EulerRotation.Z) * Matrix.CreateScale(SceneEnv.shelter3.body.Scale) * Matrix.CreateTranslation(SceneEnv.shelter3.body.Position);
             LoadEffect(SceneEnv.shelter3.body.Model, ref SceneEnv.shelter3.World, ref SceneEnv.shelter3.sceneObject);
-            SceneEnv.shelter3.sceneObject.Visibility = ObjectVisibility.RenderedAndCastsShadows;
+            SceneEnv.shelter3.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
 
             #endregion
 
@@ -246,7 +246,7 @@ namespace CanyonViaduct
 
             }
 
-            SceneEnv.machineGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastsShadows;
+            SceneEnv.machineGun.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             Player.currentGun = SceneEnv.machineGun;
             Player.currentGun.Aim = SceneEnv.Aim1;
             Player.currentGun.Name = "MachineGun";

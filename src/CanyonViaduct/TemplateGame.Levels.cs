@@ -29,7 +29,7 @@ namespace CanyonViaduct
 
     public partial class TemplateGame : Microsoft.Xna.Framework.Game
     {
-        private const ObjectVisibility AvatarVisibility = (ObjectVisibility)7;
+        private const ObjectVisibility AvatarVisibility = ObjectVisibility.RenderedAndCastShadows;
 
         private void BackToMenuReset()
         {
@@ -86,19 +86,19 @@ namespace CanyonViaduct
             for (var i = 0; i < SceneEnv.lstUpSmallBridges.Count; i++)
             {
                 SceneEnv.lstUpSmallBridges[i].IsBought = false;
-                SceneEnv.lstUpSmallBridges[i].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstUpSmallBridges[i].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstUpSmallBridges[i].UpdateWorld();
             }
             for (var i = 0; i < SceneEnv.lstDownLongBridges.Count; i++)
             {
                 SceneEnv.lstDownLongBridges[i].IsBought = false;
-                SceneEnv.lstDownLongBridges[i].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstDownLongBridges[i].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstDownLongBridges[i].UpdateWorld();
             }
             for (var i = 0; i < SceneEnv.lstBridgeTowers.Count; i++)
             {
                 SceneEnv.lstBridgeTowers[i].isBought = false;
-                SceneEnv.lstBridgeTowers[i].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstBridgeTowers[i].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstBridgeTowers[i].UpdateWorld();
             }
 
@@ -142,7 +142,7 @@ namespace CanyonViaduct
                 SceneEnv.lstEnemies[index].retracingFromAvatarTwoBack = false; 
 
 
-                SceneEnv.lstEnemies[index].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstEnemies[index].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             }
             for (var index = 0; index < SceneEnv.lstEnemies.Count; index++)
             {
@@ -150,8 +150,8 @@ namespace CanyonViaduct
             }
             for (var index = 0; index < SceneEnv.lstslabs.Count; index++)
             {
-                SceneEnv.lstslabs[index].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
-                SceneEnv.lstslabs[index].glassObj.sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstslabs[index].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
+                SceneEnv.lstslabs[index].glassObj.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstslabs[index].UpdateWorld();
                 SceneEnv.lstslabs[index].glassObj.UpdateWorld();
             }
@@ -244,7 +244,7 @@ namespace CanyonViaduct
             for (int i = 0; i < SceneEnv.lstEnemies.Count; i++)
             {
                 SceneEnv.lstEnemies[i].createRandomPoint = false;
-                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             }
             Totaltime = new TimeSpan(0, 1, 0);
 
@@ -291,7 +291,7 @@ namespace CanyonViaduct
                 SceneEnv.lstEnemies[i].decidedToAttackAvatarTwoOnSlabs = false;
                 SceneEnv.lstEnemies[i].retracingFromAvatarTwoBack = false; 
 
-                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             }
             for (var i = 0; i < SceneEnv.lstEnemies.Count; i++)
             {
@@ -364,7 +364,7 @@ namespace CanyonViaduct
                 SceneEnv.lstEnemies[i].decidedToAttackAvatarOnSlabs = false;
                 SceneEnv.lstEnemies[i].decidedToAttackAvatarTwoOnSlabs = false;
                 SceneEnv.lstEnemies[i].retracingFromAvatarTwoBack = false; 
-                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             }
 
             
@@ -445,7 +445,7 @@ namespace CanyonViaduct
             Player.lstWeapon[1].IsBought = false;
             Player.lstAvailableWeapons.Clear();
             Player.lstAvailableWeapons.Add(Player.lstWeapon[0]);
-            Player.lstWeapon[0].sceneObject.Visibility = ObjectVisibility.RenderOnly;
+            Player.lstWeapon[0].sceneObject.Visibility = ObjectVisibility.Rendered;
             Player.currentGun = Player.lstAvailableWeapons[0];
             Player.selectedWeapon = 0;
             Player.MoneyLeft = 0;
@@ -454,19 +454,19 @@ namespace CanyonViaduct
             for (var i = 0; i < SceneEnv.lstUpSmallBridges.Count; i++)
             {
                 SceneEnv.lstUpSmallBridges[i].IsBought = false;
-                SceneEnv.lstUpSmallBridges[i].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstUpSmallBridges[i].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstUpSmallBridges[i].UpdateWorld();
             }
             for (var i = 0; i < SceneEnv.lstDownLongBridges.Count; i++)
             {
                 SceneEnv.lstDownLongBridges[i].IsBought = false;
-                SceneEnv.lstDownLongBridges[i].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstDownLongBridges[i].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstDownLongBridges[i].UpdateWorld();
             }
             for (var i = 0; i < SceneEnv.lstBridgeTowers.Count; i++)
             {
                 SceneEnv.lstBridgeTowers[i].isBought = false;
-                SceneEnv.lstBridgeTowers[i].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstBridgeTowers[i].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstBridgeTowers[i].UpdateWorld();
             }
 
@@ -506,7 +506,7 @@ namespace CanyonViaduct
                 SceneEnv.lstEnemies[i].retracingFromAvatarTwoBack = false; 
 
 
-                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstEnemies[i].body.AnimationSceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
             }
             for (var i = 0; i < SceneEnv.lstEnemies.Count; i++)
             {
@@ -514,8 +514,8 @@ namespace CanyonViaduct
             }
             for (var index = 0; index < SceneEnv.lstslabs.Count; index++)
             {
-                SceneEnv.lstslabs[index].sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
-                SceneEnv.lstslabs[index].glassObj.sceneObject.Visibility = ObjectVisibility.RenderAndCastShadow;
+                SceneEnv.lstslabs[index].sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
+                SceneEnv.lstslabs[index].glassObj.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                 SceneEnv.lstslabs[index].UpdateWorld();
                 SceneEnv.lstslabs[index].glassObj.UpdateWorld();
             }

@@ -461,7 +461,7 @@ namespace CanyonViaduct
                 {
                     if (SceneEnv.gameTheme == GameTheme.Easy)
                     {
-                        SceneEnv.Avatar.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadow;
+                        SceneEnv.Avatar.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                     }
                 }
                 if (SceneEnv.AvatarOne != null)
@@ -472,11 +472,11 @@ namespace CanyonViaduct
                     }
                     else if (SceneEnv.gameTheme == GameTheme.Expert)
                     {
-                        SceneEnv.AvatarOne.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadow;
+                        SceneEnv.AvatarOne.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                     }
                     else if (SceneEnv.gameTheme == GameTheme.Killer)
                     {
-                        SceneEnv.AvatarOne.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadow;
+                        SceneEnv.AvatarOne.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                     }
                 }
                 if (SceneEnv.AvatarTwo != null)
@@ -491,7 +491,7 @@ namespace CanyonViaduct
                     }
                     else if (SceneEnv.gameTheme == GameTheme.Killer)
                     {
-                        SceneEnv.AvatarTwo.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadow;
+                        SceneEnv.AvatarTwo.sceneObject.Visibility = ObjectVisibility.RenderedAndCastShadows;
                     }
                 }
                 SceneEnv.verifyAvatarsToDrawOrNot = true;

@@ -12,24 +12,7 @@ using SynapseGaming.LightingSystem.Rendering;
 
 namespace SynapseGaming.LightingSystem.Core
 {
-    // Real SunBurn has None, Rendered, CastShadows and RenderedAndCastShadows; the game spells the last several ways.
-    [Flags]
-    public enum ObjectVisibility
-    {
-        None = 0,
-        Rendered = 1,
-        CastShadows = 2,
-        Shadowed = CastShadows,
-        Lit = 4,
-        RenderedAndCastShadows = Rendered | CastShadows,
-        RenderedAndCastShadow = RenderedAndCastShadows,
-        RenderedAndCastsShadows = RenderedAndCastShadows,
-        RenderAndCastShadow = RenderedAndCastShadows,
-        Default = RenderedAndCastShadows,
-        World = RenderedAndCastShadows,
-        RenderOnly = Rendered,
-        Full = Rendered | CastShadows | Lit
-    }
+    public enum ObjectVisibility { None, Rendered, RenderedAndCastShadows }
 
     public enum UpdateType { Automatic }
 
