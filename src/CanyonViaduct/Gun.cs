@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using SunBurn = SynapseGaming.LightingSystem;
 using YEngine;
-using SunBurn.GameLogic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

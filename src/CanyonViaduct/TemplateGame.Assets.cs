@@ -36,8 +36,6 @@ using SgUtils = SynapseGaming.LightingSystem.Editor.SgUtils;
 
 using Microsoft.Xna.Framework.Net;
 
-using Components;
-
 using SgMotion;
 
 

@@ -9,7 +9,6 @@ using YEngine;
 using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using SynapseGaming.LightingSystem.Core;
-using CanyonViaduct.ScreenLib;
 using Microsoft.Xna.Framework.Graphics.PackedVector;
 
 namespace CanyonViaduct

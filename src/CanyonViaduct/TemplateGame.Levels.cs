@@ -20,8 +20,6 @@ using SynapseGaming.LightingSystem.Effects;
 using YEngine;
 using SynapseGaming.LightingSystem.Effects.Renderers;
 
-using XNAnimation;
-
 namespace CanyonViaduct
 {
     using AvatarDescription = Microsoft.Xna.Framework.GamerServices.AvatarDescription;

@@ -24,9 +24,3 @@ namespace SgMotion
         protected override SkinnedModel Read(ContentReader input, SkinnedModel existingInstance) => new SkinnedModel();
     }
 }
-
-namespace XNAnimation { }
-
-namespace Components { }
-
-namespace CanyonViaduct.ScreenLib { }

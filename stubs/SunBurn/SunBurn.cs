@@ -191,4 +191,3 @@ namespace SynapseGaming.LightingSystem.Modeling { }
 namespace SynapseGaming.LightingSystem.Handlers { }
 namespace SynapseGaming.LightingSystem.Cameras { }
 namespace SynapseGaming.LightingSystem.Input { }
-namespace SunBurn.GameLogic { }
