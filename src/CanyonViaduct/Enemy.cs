@@ -903,7 +903,7 @@ namespace CanyonViaduct
 		{
 			for (int i = 0; i < SceneEnv.lstUpPillars.Count; i++)
 			{
-				if (SceneEnv.lstUpPillars[i].pillarState == PillarState.NotFell && SceneEnv.lstUpPillars[i].sceneObject.Visibility != ObjectVisibility.None)
+				if (SceneEnv.lstUpPillars[i].pillarState == PillarState.Standing && SceneEnv.lstUpPillars[i].sceneObject.Visibility != ObjectVisibility.None)
 				{
 					if (Vector3.Distance(body.position, SceneEnv.lstUpPillars[i].body.Position) <= 5f)
 					{
@@ -927,7 +927,7 @@ namespace CanyonViaduct
 		{
 			for (int i = 0; i < SceneEnv.lstDownPillars.Count; i++)
 			{
-				if (SceneEnv.lstDownPillars[i].pillarState == PillarState.NotFell && SceneEnv.lstDownPillars[i].sceneObject.Visibility != ObjectVisibility.None)
+				if (SceneEnv.lstDownPillars[i].pillarState == PillarState.Standing && SceneEnv.lstDownPillars[i].sceneObject.Visibility != ObjectVisibility.None)
 				{
 					if (Vector3.Distance(body.position, SceneEnv.lstDownPillars[i].body.Position) <= 5f)
 					{

@@ -15,8 +15,8 @@ namespace CanyonViaduct
     // Which way a zombie jumps from a tower.
     public enum Direction { None, Left, Right }
 
-    // A pillar stands (the game writes Standing, Enemy reads NotFell: one state) until a zombie knocks it down.
-    public enum PillarState { Standing, NotFell = Standing, Fell }
+    // A pillar stands until a zombie knocks it down.
+    public enum PillarState { Standing, Fell }
 
     // Where on a slab the civilian a zombie walks to stands.
     public enum AvatarPlaceOnSlab { Center, Side1, Side2 }

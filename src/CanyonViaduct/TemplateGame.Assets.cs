@@ -97,7 +97,7 @@ namespace CanyonViaduct
                         scale = new Vector3(1.0f, 1.0f, 1.0f),
                     }
                 };
-                enemy.body.position = RandomVarClass.GetRandomVector3(new Vector3((float)500.0f, (float)1000.0f, 500.0f + 290.0f), new Vector3((float)500.0f, (float)1000.0f, 500.0f + 90.0f));
+                enemy.body.position = RandomVarClass.GetRandomVector3(new Vector3(500.0f, 1000.0f, 500.0f + 290.0f), new Vector3(500.0f, 1000.0f, 500.0f + 90.0f));
 
                 sceneInterface.ObjectManager.Submit(enemy.body.AnimationSceneObject);
 
@@ -596,7 +596,7 @@ namespace CanyonViaduct
             Model skycube = Engine.Content.Load<Model>("Content/Skybox/skycube");
             Effect skyEffect = Engine.Content.Load<Effect>("Content/Skybox/Skybox");
             TextureCube cubemap = Engine.Content.Load<TextureCube>("Content/Skybox/FullskiesSunset0025");
-            skyBox = new SkyBox(skycube, skyEffect, cubemap, new Vector3((float)0, (float)-6000, 0), level1[1]);
+            skyBox = new SkyBox(skycube, skyEffect, cubemap, new Vector3(0, -6000, 0), level1[LevelStatesList.Menu]);
             skyBox.Size = 8192;
             skyBox.IsDisposable = false;
             #endregion

@@ -37,7 +37,7 @@ namespace CanyonViaduct
                 base.Draw(gameTime);
             }
             {
-                if (level1[1].Visible && Engine.StateOfGame == StateOfGame.Game && gameState == GamePlayState.Run
+                if (level1[LevelStatesList.Menu].Visible && Engine.StateOfGame == StateOfGame.Game && gameState == GamePlayState.Run
                     && levelManager.levelManagerState != LevelManagerState.StartScreen)
                 {
                     // Prepares the scene state for the next frame of rendering
@@ -105,7 +105,7 @@ namespace CanyonViaduct
 
                 if (Guide.IsTrialMode)
                 {
-                    if (levelManager.MenuSystem.ActiveScreen == levelManager.MenuSystem.MenuScreens[Pages.Main] && gameState == GamePlayState.Menu
+                    if (levelManager.MenuSystem.ActiveScreen == levelManager.MenuSystem.MenuScreens[(int)Index.Menu] && gameState == GamePlayState.Menu
                         && levelManager.MenuSystem.ActiveScreen.windowState == WindowState.Visible)
                     {
                         Engine.SpriteBatch.DrawString(menuFont, trailModeMsg,

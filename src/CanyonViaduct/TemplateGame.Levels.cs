@@ -73,7 +73,7 @@ namespace CanyonViaduct
 
             SceneEnv.Avatar.body.Position = new Vector3(0, 1000, 1060);
             SceneEnv.Avatar.UpdateWorld();
-            Player.lstWeapon[2].noOfslabs = 0;
+            Player.lstWeapon[(int)WeaponIndex.Bridge].noOfslabs = 0;
             Player.lstWeapon[0].totalbullets = 500;
             Player.lstWeapon[1].totalbullets = 0;
             Player.lstWeapon[1].IsBought = false;
@@ -437,7 +437,7 @@ namespace CanyonViaduct
 
             SceneEnv.Avatar.body.Position = new Vector3(0, 1000, 1060);
             SceneEnv.Avatar.UpdateWorld();
-            Player.lstWeapon[2].noOfslabs = 0;
+            Player.lstWeapon[(int)WeaponIndex.Bridge].noOfslabs = 0;
             Player.lstWeapon[0].totalbullets = 500;
             Player.lstWeapon[1].totalbullets = 0;
             Player.lstWeapon[1].IsBought = false;

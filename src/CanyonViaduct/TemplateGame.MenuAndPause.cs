@@ -151,7 +151,7 @@ namespace CanyonViaduct
             levelManager.MenuSystem.MenuScreens[6].AddMenuItem("Options", levelManager.MenuSystem.MenuScreens[2], MenuState.PauseOptionsScreen, StateOfGame.Paused);
             levelManager.MenuSystem.MenuScreens[6].itemList[1].texture = Engine.Content.Load<Texture2D>("Content/buttons-2/gc_options2_v001");
             levelManager.MenuSystem.MenuScreens[6].itemList[1].position = new Vector2(Engine.SafeArea.Center.X - 150, 280);
-            levelManager.MenuSystem.MenuScreens[6].AddMenuItem("Back To Menu", levelManager.MenuSystem.MenuScreens[0], MenuState.TitleScreen, StateOfGame.TitleScreen);
+            levelManager.MenuSystem.MenuScreens[6].AddMenuItem("Back To Menu", levelManager.MenuSystem.MenuScreens[0], MenuState.TitleScreen, StateOfGame.MainMenu);
             levelManager.MenuSystem.MenuScreens[6].itemList[2].texture = Engine.Content.Load<Texture2D>("Content/buttons-2/gc_backtomenu_v001");
             levelManager.MenuSystem.MenuScreens[6].itemList[2].position = new Vector2(Engine.SafeArea.Center.X - 150, 360);
             #endregion
@@ -415,7 +415,7 @@ namespace CanyonViaduct
 
                 gameAudio.ResumeSound();
             }
-            if (level1[1].Visible && Engine.GamePadDevice.vibrationPaused == true)
+            if (level1[LevelStatesList.Menu].Visible && Engine.GamePadDevice.vibrationPaused == true)
                 Engine.GamePadDevice.ResumeVibration();
             
         }

@@ -87,11 +87,11 @@ namespace CanyonViaduct
                                         {
                                             if (Gamer.SignedInGamers[Engine.GamePadDevice.PlayerIndex].GameDefaults.InvertYAxis)
                                             {
-                                                levelManager.MenuSystem.MenuScreens[7].itemList[(int)OptionItemsList.InvertAxis].ComboItem.SelectedComboItem = levelManager.MenuSystem.MenuScreens[7].itemList[(int)OptionItemsList.InvertAxis].ComboItem.ComboItems[1];
+                                                levelManager.MenuSystem.MenuScreens[(int)Index.Preferences].itemList[(int)OptionItemsList.InvertAxis].ComboItem.SelectedComboItem = levelManager.MenuSystem.MenuScreens[(int)Index.Preferences].itemList[(int)OptionItemsList.InvertAxis].ComboItem.ComboItems[1];
                                             }
                                             else
                                             {
-                                                levelManager.MenuSystem.MenuScreens[7].itemList[(int)OptionItemsList.InvertAxis].ComboItem.SelectedComboItem = levelManager.MenuSystem.MenuScreens[7].itemList[(int)OptionItemsList.InvertAxis].ComboItem.ComboItems[0];
+                                                levelManager.MenuSystem.MenuScreens[(int)Index.Preferences].itemList[(int)OptionItemsList.InvertAxis].ComboItem.SelectedComboItem = levelManager.MenuSystem.MenuScreens[(int)Index.Preferences].itemList[(int)OptionItemsList.InvertAxis].ComboItem.ComboItems[0];
                                             }
                                         }
                                     }
@@ -375,7 +375,7 @@ namespace CanyonViaduct
 
         private void CheckMenuState()
         {
-            if (Engine.StateOfGame == StateOfGame.GamePlay)
+            if (Engine.StateOfGame == StateOfGame.Game)
             {
                 if (gameState == GamePlayState.Menu)
                 {

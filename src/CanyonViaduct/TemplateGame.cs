@@ -343,7 +343,7 @@ namespace CanyonViaduct
 
             LoadMenu();
             player = new Player();
-            scvenv = new SceneEnv(level1[1]);
+            scvenv = new SceneEnv(level1[LevelStatesList.Menu]);
             LoadAssets();
 
             CreateUpSlabs();

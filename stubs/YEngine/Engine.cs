@@ -8,8 +8,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace YEngine
 {
-    // Game and GamePlay are one state, like MainMenu and TitleScreen.
-    public enum StateOfGame { MainMenu, TitleScreen = MainMenu, Game, GamePlay = Game, Mode, Paused, Exit }
+    public enum StateOfGame { MainMenu, Game, Mode, Paused, Exit }
 
     public enum TriggerStates { None, Select, A, Exit, Pause, GameExit }
 

@@ -130,7 +130,7 @@ namespace YEngine
             Engine.IsPaused = false;
             Engine.StateOfGame = StateOfGame.MainMenu;
             levelManagerState = LevelManagerState.StartScreen;
-            MenuSystem.ActiveScreen = MenuSystem.MenuScreens[Pages.Main];
+            MenuSystem.ActiveScreen = MenuSystem.MenuScreens[0]; // the main menu, the first screen the game adds
         }
 
         bool Pressed(Keys key) => keys.IsKeyDown(key) && previousKeys.IsKeyUp(key);
@@ -299,7 +299,7 @@ namespace YEngine
             levels[0][LevelStatesList.Menu].Visible = true;
             Engine.StateOfGame = StateOfGame.Game;
             levelManagerState = LevelManagerState.InLevel;
-            MenuSystem.ActiveScreen = MenuSystem.MenuScreens[Pages.Main];
+            MenuSystem.ActiveScreen = MenuSystem.MenuScreens[0]; // the main menu, the first screen the game adds
         }
 
         void Pause()

@@ -20,11 +20,6 @@ namespace YEngine
 
     public enum WindowState { Hidden, Visible }
 
-    public static class Pages
-    {
-        public const int Main = 0;
-    }
-
     public class MenuSystem
     {
         MenuScreen activeScreen;

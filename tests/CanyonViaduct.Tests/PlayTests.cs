@@ -93,7 +93,7 @@ namespace CanyonViaduct.Tests
         {
             game.StartGame();
             Pillar pillar = SceneEnv.lstUpPillars[0];
-            Assert.Equal(PillarState.NotFell, pillar.pillarState);
+            Assert.Equal(PillarState.Standing, pillar.pillarState);
             OneZombieAt(pillar.body.Position + new Vector3(0, 0, 2), pillar.body.Position + new Vector3(0, 0, 100));
             game.Seconds(1);
             Assert.Equal(PillarState.Fell, pillar.pillarState);
