@@ -18,7 +18,7 @@ namespace CanyonViaduct
 		public Player player;
 		public AnimationGO body;
 		public float health = 100f;
-		public Vector3 nextPos = default(Vector3);
+		public Vector3 nextPos;
 		public Direction enemyJumpDirection = Direction.None;
 		public CheckTime helpCryTC = new CheckTime();
 		public bool createRandomPoint;
@@ -92,14 +92,12 @@ namespace CanyonViaduct
 		public bool jumpDone;
 		public bool jumpIsOn;
 		public bool jumpStartNow;
-		public Vector3 jumpDirection = default(Vector3);
-		public Vector3 jumpStartPosition = default(Vector3);
+		public Vector3 jumpDirection;
+		public Vector3 jumpStartPosition;
 		public int randomTimeCounterVar;
 		public int randomTimeCounterVar1;
 		public bool isJumpHappenedOnce;
 		public bool jumpTowardsGnd;
-
-		public virtual void MethodA(){}
 
 		public void Update()
 		{
@@ -3541,9 +3539,9 @@ namespace CanyonViaduct
 		{
 			return center + new Vector3
 				(
-					(float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Cos((double)angle)),
+					(float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Cos(angle)),
 					1f,
-					(float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Sin((double)angle))
+					(float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Sin(angle))
 				);
 		}
 	}

@@ -46,7 +46,7 @@ namespace CanyonViaduct
     public partial class TemplateGame : Game
 
     {
-        #region lOad Assets
+        #region Load Assets
         public void LoadAssets()
         {
             

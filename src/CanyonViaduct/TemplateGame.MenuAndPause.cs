@@ -22,7 +22,7 @@ namespace CanyonViaduct
         /// <summary>
         /// Add a menu system and top-level menu screens here.  
         /// Note that nested Menu Screen objects are automatically attached to ItemList as you create them.
-        /// Note that vertical and horizontal off-screen rise valuess have been set.
+        /// Note that vertical and horizontal off-screen rise values have been set.
         /// </summary>
         /// 
         private void LoadMenu()

@@ -199,7 +199,7 @@ namespace CanyonViaduct
             sceneInterface.ObjectManager.Submit(sceneObject);
         }
 
-        void Game2_VibrationChanged(object sender, EventArgs e)
+        void TemplateGame_VibrationChanged(object sender, EventArgs e)
         {
             if (leftVibration != 0.0f && rightVibration != 0.0f)
                 Engine.GamePadDevice.SetVibration(leftVibration, rightVibration);

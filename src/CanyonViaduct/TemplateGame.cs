@@ -29,7 +29,7 @@ namespace CanyonViaduct
 
         const string userPreferencesFile = "UserPreferences.xml";
 
-        // First, the shared Lighting Sysem objects:
+        // First, the shared Lighting System objects:
 
         LightingSystemManager lightingSystemManager;
 
@@ -165,7 +165,7 @@ namespace CanyonViaduct
         float bgLayerDepth;
         Color bgcolor;
 
-        SceneEnv scvenv;
+        SceneEnv sceneEnv;
         Player player;
         CheckTime chkLeveldone;
         SkyBox skyBox;
@@ -270,7 +270,7 @@ namespace CanyonViaduct
                 leftVibration = value;
 
                 if (VibrationChanged != null)
-                    Game2_VibrationChanged(null, EventArgs.Empty);
+                    TemplateGame_VibrationChanged(null, EventArgs.Empty);
             }
 
         }
@@ -284,7 +284,7 @@ namespace CanyonViaduct
                 rightVibration = value;
 
                 if (VibrationChanged != null)
-                    Game2_VibrationChanged(null, EventArgs.Empty);
+                    TemplateGame_VibrationChanged(null, EventArgs.Empty);
             }
         }
 
@@ -343,7 +343,7 @@ namespace CanyonViaduct
 
             LoadMenu();
             player = new Player();
-            scvenv = new SceneEnv(level1[LevelStatesList.Menu]);
+            sceneEnv = new SceneEnv(level1[LevelStatesList.Menu]);
             LoadAssets();
 
             CreateUpSlabs();
@@ -399,7 +399,7 @@ namespace CanyonViaduct
             buttonTexture_X = Engine.Content.Load<Texture2D>("Content/Buttons/X");
             buttonTexture_Y = Engine.Content.Load<Texture2D>("Content/Buttons/Y");
 
-            VibrationChanged += new EventHandler(Game2_VibrationChanged);
+            VibrationChanged += new EventHandler(TemplateGame_VibrationChanged);
             videoPlayer = new VideoPlayer();
             myLogoVideo = Engine.Content.Load<Video>("Content/LogoVideo/Comp 2");
 
