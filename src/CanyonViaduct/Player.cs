@@ -185,10 +185,8 @@ namespace CanyonViaduct
         /// <returns></returns>
         public Vector3 GetPosInACircle(Vector3 center, int minRadius, int maxRadius, float angle)
         {
-            Vector3 temp;
-            temp = center + new Vector3((float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Cos(angle)), 1,
+            return center + new Vector3((float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Cos(angle)), 1,
                 (float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Sin(angle)));
-            return temp;
         }
 
         /// <summary>
