@@ -165,7 +165,7 @@ namespace CanyonViaduct
 		{
 			if (downZombieReachedHalfTargetPos)
 			{
-				if (downZombieDefaultSlabNumber > SceneEnv.lstslabs.Count)
+				if (downZombieDefaultSlabNumber >= SceneEnv.lstslabs.Count)
 				{
 					return true;
 				}
@@ -3537,11 +3537,12 @@ namespace CanyonViaduct
 
 		public Vector3 GetPosInACircle(Vector3 center, int minRadius, int maxRadius, float angle)
 		{
+			int radius = RandomVarClass.GetRandomInt(minRadius, maxRadius);
 			return center + new Vector3
 				(
-					(float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Cos(angle)),
+					(float)(radius * Math.Cos(angle)),
 					1f,
-					(float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Sin(angle))
+					(float)(radius * Math.Sin(angle))
 				);
 		}
 	}

@@ -185,8 +185,8 @@ namespace CanyonViaduct
         /// <returns></returns>
         public Vector3 GetPosInACircle(Vector3 center, int minRadius, int maxRadius, float angle)
         {
-            return center + new Vector3((float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Cos(angle)), 1,
-                (float)(RandomVarClass.GetRandomInt(minRadius, maxRadius) * Math.Sin(angle)));
+            int radius = RandomVarClass.GetRandomInt(minRadius, maxRadius);
+            return center + new Vector3((float)(radius * Math.Cos(angle)), 1, (float)(radius * Math.Sin(angle)));
         }
 
         /// <summary>
@@ -236,9 +236,6 @@ namespace CanyonViaduct
                                 currentGun.lstbullet[i].body.Position = currentGun.Aim.body.Position - new Vector3(0, 2, 0) + (Vector3.Normalize(Engine.camera.LookAt - currentGun.Aim.body.Position) * 2);
                                 currentGun.lstbullet[i].isActive = true;
 
-                                if (currentGun.totalbullets > 0) currentGun.totalbullets--;
-
-
                                 if (currentGun.totalbullets > 0)
                                 {
                                     if (currentGun.Name == "MachineGun")
@@ -257,6 +254,7 @@ namespace CanyonViaduct
                                     SceneEnv.FlashParticleSystem.Emitter.PositionData.Position = currentGun.body.Position+new Vector3(0,20,0) + Vector3.Transform(new Vector3(1, 0, 0), bulletRot) * 2;
 
                                 }
+                                if (currentGun.totalbullets > 0) currentGun.totalbullets--;
                                break;
                             }
                             
@@ -783,9 +781,9 @@ namespace CanyonViaduct
             currentGun.Aim.UpdateWorld();
 
             
-            UpDateCamera();
             camOffset = new Vector3(0, 1, 1.25f);
             camLookOffset = new Vector3(0, -1, -25);
+            UpDateCamera();
             Engine.camera.FOV = 50;
             currentGun.isZoomed = false;
             SceneEnv.machineGun.isZoomed = false;

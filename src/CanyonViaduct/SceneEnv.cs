@@ -750,7 +750,7 @@ namespace CanyonViaduct
             int index = 0;
             for(index = lstslabs.Count - 1; index >= 0; index--)
             {
-                if (lstslabs[index].bridgeCollapseTime.CheckTimeCounter(index - (lstslabs.Count-1)))
+                if (lstslabs[index].bridgeCollapseTime.CheckTimeCounter((lstslabs.Count-1) - index))
                 {
                     lstslabs[index].collapseSlab = true;
                     CollapseSlab(index);

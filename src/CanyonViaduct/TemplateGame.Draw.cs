@@ -35,6 +35,7 @@ namespace CanyonViaduct
             {
                 Engine.GraphicsDevice.Clear(Color.DarkSlateGray);
                 base.Draw(gameTime);
+                return;
             }
             {
                 if (level1[LevelStatesList.Menu].Visible && Engine.StateOfGame == StateOfGame.Game && gameState == GamePlayState.Run

@@ -252,7 +252,6 @@ namespace CanyonViaduct
                 SceneEnv.lstslabs.Remove(SceneEnv.lstslabs[i]);
             }
              SceneEnv.lstShields.Clear();
-             SceneEnv.lstslabs.Clear();
         }
 
         public void GotoNextLevelConditions()

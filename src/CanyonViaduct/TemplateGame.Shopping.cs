@@ -175,7 +175,7 @@ namespace CanyonViaduct
                             if ((Player.lstWeapon[selectedIndex].noOfslabs < 30) && CanIBuySlab())
                             {
                                 Player.lstWeapon[selectedIndex].noOfslabs++;
-                                Player.lstWeapon[selectedIndex].totalslabs += Player.lstWeapon[selectedIndex].noOfslabs;
+                                Player.lstWeapon[selectedIndex].totalslabs += 1;
                                 
                                 Player.MoneyLeft -= Player.lstMachineItem[selectedIndex].GunPrice;
 

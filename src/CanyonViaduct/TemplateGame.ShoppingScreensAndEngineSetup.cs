@@ -201,7 +201,7 @@ namespace CanyonViaduct
 
         void TemplateGame_VibrationChanged(object sender, EventArgs e)
         {
-            if (leftVibration != 0.0f && rightVibration != 0.0f)
+            if (leftVibration != 0.0f || rightVibration != 0.0f)
                 Engine.GamePadDevice.SetVibration(leftVibration, rightVibration);
             else
                 Engine.GamePadDevice.SetVibration(0.0f, 0.0f);

@@ -65,12 +65,14 @@ namespace CanyonViaduct.Tests
             Assert.Equal(0, SceneEnv.NoofEnemyshots);
             Assert.Equal(0, Player.MoneyLeft);
 
-            // An automatic gun held down stops firing when its count reaches zero.
+            // An automatic gun held down stops firing when its count reaches zero; the last shot still sounds.
             Player.currentGun.isAutomatic = true;
             Player.currentGun.totalbullets = 1;
+            Engine.GameSound.SoundName = "";
             try { game.Press(Keys.Space, 10); }
             finally { Player.currentGun.isAutomatic = false; }
             Assert.Equal(0, Player.currentGun.totalbullets);
+            Assert.Equal("machine_gun_sound_4", Engine.GameSound.SoundName);
             Assert.Single(SceneEnv.machineGun.lstbullet, bullet => bullet.isActive);
         }
 

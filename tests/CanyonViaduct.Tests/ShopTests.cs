@@ -63,9 +63,11 @@ namespace CanyonViaduct.Tests
             ToShop(20000);
             Browse(Keys.R, 2);
             Assert.Equal(2, Selected);
+            int totalSlabs = Player.lstWeapon[2].totalslabs;
             for (int i = 0; i < 6; i++)
                 game.Press(Keys.A);
             Assert.Equal(5, Player.lstWeapon[2].noOfslabs);
+            Assert.Equal(totalSlabs + 5, Player.lstWeapon[2].totalslabs);
             Assert.Equal(15000, Player.MoneyLeft);
             Assert.Equal("beep_sound_1", Engine.GameSound.SoundName);
             Browse(Keys.R);

@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -134,6 +137,24 @@ namespace CanyonViaduct.Tests
             Assert.Equal(StateOfGame.Game, Engine.StateOfGame);
             game.Seconds(1);
             Assert.NotEqual(zombie, SceneEnv.lstEnemies[0].body.position);
+
+            // a window out of focus freezes play too and shows only a plain dark slate grey
+            object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.Game);
+            PropertyInfo isActive = platform.GetType().GetProperty("IsActive");
+            isActive.SetValue(platform, false);
+            try
+            {
+                zombie = SceneEnv.lstEnemies[0].body.position;
+                game.Frames(5);
+                Assert.Equal(zombie, SceneEnv.lstEnemies[0].body.position);
+                var pixels = new Color[Engine.GraphicsDevice.Viewport.Width * Engine.GraphicsDevice.Viewport.Height];
+                Engine.GraphicsDevice.GetBackBufferData(pixels);
+                Assert.Equal(0, pixels.Count(pixel => pixel != Color.DarkSlateGray));
+            }
+            finally
+            {
+                isActive.SetValue(platform, true);
+            }
         }
 
         [Fact]
